@@ -1,0 +1,15 @@
+using Devart.SytaTor.DataGeneration.Interfaces;
+using Devart.SytaTor.DataGeneration.Options;
+
+namespace Devart.SytaTor.DataGeneration.Generators.MySql
+{
+	/// <summary>
+	/// Adds nothing of its own; every value comes from ISMNGenerator.
+	/// </summary>
+	public class MySqlVINGenerator : ISMNGenerator
+	{
+		public MySqlVINGenerator(IGeneratorOptions options) : base(options)
+		{
+		}
+	}
+}

@@ -1,0 +1,20 @@
+using System.Runtime.CompilerServices;
+using Devart.SytaTor.DataGeneration.Generators;
+using Devart.SytaTor.DataGeneration.Interfaces;
+namespace Devart.SytaTor.DataGeneration.MySql.Generators.Base
+{
+	/// <summary>
+	/// Declares no attributes of its own, so behaviour and registration come from the base password
+	/// generator.
+	/// </summary>
+	public class MySqlPasswordGenerator : PasswordGenerator
+	{
+		/// <summary>
+		/// Passes the options straight through to the base generator.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public MySqlPasswordGenerator(IGeneratorOptions options) : base(options)
+		{
+		}
+	}
+}
