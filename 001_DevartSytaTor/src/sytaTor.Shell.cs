@@ -9,8 +9,6 @@ namespace Devart.SytaTor
 	using Devart.Shell.Common;
 	using Devart.Shell.Controls;
 	using Devart.SytaTor.CommonServices;
-	using Devart.Shell.Studio;
-	using Devart.SytaTor.UI.Export;
 	using DevExpress.XtraEditors;
 	public class TextEditorAdvancedOptions : BaseOptionsControl
 	{

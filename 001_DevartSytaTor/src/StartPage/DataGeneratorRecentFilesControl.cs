@@ -102,7 +102,7 @@ namespace Devart.SytaTor.StartPage {
 
 		protected override Image GetImage(StorageType storageType) {
 			if (storageType == StorageType.None)
-				return global::Resource.data_generator;
+				return global::Devart.SytaTor.DataGeneration.MySql.Properties.Resource.data_generator;
 
 			return base.GetImage(storageType);
 		}

@@ -1,11 +1,8 @@
 using Devart.SytaTor.DataGeneration.Views;
 using System.ComponentModel;
 using Devart.SytaTor.DataGeneration.MySql.Options;
-using Devart.SytaTor.DataGeneration.Enums.MySql;
-using Devart.SytaTor.Common.Protocol.Design;
 using Devart.SytaTor.DataGeneration;
 using System.Runtime.CompilerServices;
-using Devart.SytaTor.Resources.MySql;
 using Devart.SytaTor.DataGeneration.Interfaces;
 #nullable disable
 namespace MultiPointGenerator

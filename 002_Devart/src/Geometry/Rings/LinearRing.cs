@@ -100,7 +100,7 @@ namespace Geometry.Rings
                 // Comma-separates points, so a list of no points yields an empty string.
                 if (i++ > 0)
                     sb.Append(",");
-                sb.Append(a.ToString());
+                sb.Append(a.ContentToString());
             }
 
             return sb.ToString();

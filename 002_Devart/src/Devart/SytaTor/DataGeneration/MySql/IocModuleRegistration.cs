@@ -45,6 +45,10 @@ namespace Devart.SytaTor.DataGeneration.MySql
             builder.Register<MySqlDataSynchronizationStrategyDecorator, DataSynchronizationStrategyDecorator>();
             builder.Register<WeightedListViewModel, WeightedListOptionsViewModel>();
             builder.Register<MySqlWeightedListGeneratorSingleValuesOptions, WeightedListGeneratorSingleValuesOptions>();
+            builder.Register<MySqlIntegerGeneratorOptions, IntegerGeneratorOptions>();
+            builder.Register<MySqlBitGeneratorOptions, NumericGeneratorOptions<long>>();
+            builder.Register<MySqlDateTimeGeneratorOptions, DateGeneratorOptions>();
+            builder.Register<MySqlFilesFolderGeneratorOptions, FilesFolderGeneratorOptions>();
             // The wizards are registered under their own type so the container can build them with
             // their dependencies.
             builder.Register<PropertiesWizard, PropertiesWizard>();

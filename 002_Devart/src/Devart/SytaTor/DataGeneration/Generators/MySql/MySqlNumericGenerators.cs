@@ -379,7 +379,7 @@ namespace GeometryConversion
                 { MultiPointTypeName, (string value, ref int currentIndex) => MultiPoints.MultiPointGeometry.ParseWkt(value, ref currentIndex) },
                 { PolygonTypeName, (string value, ref int currentIndex) => Polygons.PolygonGeometry.ParseWkt(value, ref currentIndex) },
                 { MultiPolygonTypeName, (string value, ref int currentIndex) => MultiPolygons.MultiPolygonGeometry.ParseWkt(value, ref currentIndex) },
-                { LineStringTypeName, (string value, ref int currentIndex) => Geometry.LineStrings.LineString2.ParseWkt(value, ref currentIndex) },
+                { LineStringTypeName, (string value, ref int currentIndex) => Geometry.LineStrings.LineString2.FromText2(value, ref currentIndex) },
                 { MultiLineStringTypeName, (string value, ref int currentIndex) => MultiLineStrings.MultiLineStringGeometry.ParseWkt(value, ref currentIndex) },
             };
 

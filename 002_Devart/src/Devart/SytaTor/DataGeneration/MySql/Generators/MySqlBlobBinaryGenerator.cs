@@ -4,7 +4,6 @@ using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DataGeneration.Options;
 using Devart.SytaTor.DataGeneration.Options.Intervals;
 using Devart.SytaTor.DataGeneration.Preview;
-using Devart.SytaTor.Resources;
 
 namespace Devart.SytaTor.DataGeneration.MySql.Generators
 {

@@ -7,7 +7,6 @@ using Devart.Data;
 using Devart.Data.MySql;
 
 using Devart.SytaTor.MySql;
-using Devart.SytaTor.Resources;
 
 using Devart.SytaTor.DataGeneration.Exceptions;
 using Devart.SytaTor.DataGeneration.Generators;

@@ -13,7 +13,6 @@ using Devart.SytaTor.DataGeneration.MySql.Options;
 using Devart.SytaTor.DataGeneration.MySql.Views;
 using Devart.SytaTor.DataGeneration.Options;
 using Devart.SytaTor.DataGeneration.Preview;
-using Devart.SytaTor.Resources;
 
 using GeometryCollectionGenerator;
 using lkNf1T2VaINTL8o7J3;

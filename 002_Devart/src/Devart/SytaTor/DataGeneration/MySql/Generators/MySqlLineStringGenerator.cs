@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using Devart.Data.MySql;
 using Devart.SytaTor.MySql;
-using Devart.SytaTor.Resources;
 
 using Devart.SytaTor.DataGeneration.Generators;
 using Devart.SytaTor.DataGeneration.GeneralGenerator;

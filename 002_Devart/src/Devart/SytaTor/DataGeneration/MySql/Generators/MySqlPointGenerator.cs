@@ -2,7 +2,6 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators {
 	using Devart.SytaTor.DataGeneration.GeneralGenerator;
 	using Devart.SytaTor.DataGeneration.Generators;
 	using Devart.SytaTor.DataGeneration.Interfaces;
-	using Devart.SytaTor.DataGeneration.Methods;
 	using Devart.SytaTor.DataGeneration.MySql.Methods;
 	using Devart.SytaTor.DataGeneration.MySql.Options;
 	using Devart.SytaTor.DataGeneration.MySql.Views;

@@ -1,5 +1,4 @@
 namespace Devart.SytaTor.DataGeneration.MySql.Generators {
-	using Devart.Common;
 	using Devart.SytaTor.DataGeneration.Generators;
 	using Devart.SytaTor.DataGeneration.Interfaces;
 	using Devart.SytaTor.DataGeneration.MySql.Options;

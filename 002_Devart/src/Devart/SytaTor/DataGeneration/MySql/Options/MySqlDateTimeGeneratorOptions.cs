@@ -89,7 +89,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
 		{
 			get
 			{
-				return TimePrecision.Second;
+				return TimePrecision.Seconds;
 			}
 		}
 
@@ -150,7 +150,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
 			{
 				return validateSummaries;
 			}
-			if (base.DateTimeRange == DateTimeRangeType.Range)
+			if (base.DateTimeRange == DateTimeRangeType.SpecifiedRange)
 			{
 				if (validateSummaries == null)
 				{

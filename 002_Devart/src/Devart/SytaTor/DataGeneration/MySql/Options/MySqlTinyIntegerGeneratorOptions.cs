@@ -1,12 +1,8 @@
 using System.ComponentModel;
 using System;
 using System.Xml.Serialization;
-using Devart.Common;
-using Devart.Entity.Metadata;
 using Devart.SytaTor.DataGeneration.Enums;
-using Devart.SytaTor.DataGeneration.Helpers;
 using Devart.SytaTor.DataGeneration.Options;
-using Devart.SytaTor.DataGeneration.Resources;
 using Devart.Shell;
 using Devart.SytaTor.DataGeneration;
 using Devart.SytaTor.DataGeneration.Interfaces;

@@ -1,10 +1,7 @@
 using System;
 using System.Xml.Serialization;
-using Devart.Common;
-using Devart.Entity.Metadata;
 using Devart.SytaTor.DataGeneration.Enums;
 using Devart.SytaTor.DataGeneration.Options;
-using Devart.SytaTor.DataGeneration.Resources;
 using Devart.Shell;
 
 namespace Devart.SytaTor.DataGeneration.MySql.Options

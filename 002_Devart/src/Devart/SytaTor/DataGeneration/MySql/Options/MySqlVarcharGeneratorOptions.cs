@@ -1,9 +1,7 @@
 using System;
 using System.Xml.Serialization;
-using Devart.Common;
 using Devart.SytaTor.DataGeneration.Options;
 using Devart.SytaTor.DataGeneration.Enums;
-using Devart.Entity.Metadata;
 using Devart.Shell;
 
 namespace Devart.SytaTor.DataGeneration.MySql.Options

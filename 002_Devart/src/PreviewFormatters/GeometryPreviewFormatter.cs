@@ -1,0 +1,16 @@
+using Devart.SytaTor.DataGeneration.Preview;
+using Geometry.Wrappers;
+
+namespace aflyvby5KEU6SvZ4Tr
+{
+	/// <summary>
+	/// Shows a generated WKB value as its WKT text.
+	/// </summary>
+	internal class GeometryPreviewFormatter : IDgPreviewFormatter
+	{
+		public string Format(object value)
+		{
+			return GeometryWrapper.FromBinary((byte[])value).ToString();
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using Devart.SytaTor.DataGeneration.Preview;
+using MultiLineStrings;
+
+namespace PmTsKpF3TXh5Cwsb01
+{
+	/// <summary>
+	/// Shows a generated WKB value as its WKT text.
+	/// </summary>
+	internal class MultiLineStringPreviewFormatter : IDgPreviewFormatter
+	{
+		public string Format(object value)
+		{
+			return MultiLineStringGeometry.FromWkb((byte[])value).ToString();
+		}
+	}
+}
