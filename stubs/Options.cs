@@ -145,10 +145,10 @@ namespace Devart.SytaTor.DataGeneration.Options
 		object INumericOptions.MinimumValue { get { return MinValue; } }
 		object INumericOptions.MaximumValue { get { return MaxValue; } }
 
-		/// <summary>Generated numbers start at zero for an auto-increment column.</summary>
+		/// <summary>Generated numbers start at zero for an auto-increment or unsigned column.</summary>
 		protected bool IsDefaultMinValueZero(DgColumn column)
 		{
-			return column != null && column.IsAutoIncrement;
+			return column != null && (column.IsAutoIncrement || Container.Resolve<IDgColumnTypeHelper>().IsUnsigned(column.DataType));
 		}
 
 		protected override List<ValidationSummary> GetValidateSummaries()
