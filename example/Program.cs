@@ -192,7 +192,7 @@ static class Program
 		var form = new Form { Text = "Data Generator for MySQL", Width = 720, Height = 420 };
 		var tabs = new TabControl { Dock = DockStyle.Fill };
 		var startPage = new DataGeneratorRecentFilesControl(container, RecentCompareFilesControlAppearance.List) { Dock = DockStyle.Fill };
-		startPage.LoadFiles(files);
+		startPage.LoadFiles(files.Select(System.IO.Path.GetFullPath));
 		var startTab = new TabPage("Start Page");
 		startTab.Controls.Add(startPage);
 

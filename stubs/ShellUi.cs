@@ -30,6 +30,12 @@ namespace DevExpress.XtraEditors
 		public LabelAutoSizeMode AutoSizeMode { get; set; }
 		public bool LineVisible { get; set; }
 		public LineLocation LineLocation { get; set; }
+
+		/// <summary>Draws the text from the top even where the box is lower than a line (Mono's Label then draws nothing).</summary>
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, ForeColor, TextFormatFlags.Left | TextFormatFlags.Top);
+		}
 	}
 
 	public class CheckEditProperties
