@@ -391,6 +391,7 @@ namespace Devart.SytaTor.DataGeneration.Randomizers
 		private readonly Random random;
 		private readonly double min;
 		private readonly double scale;
+		private readonly int decimals;
 		private readonly long count;
 		private readonly HashSet<long> drawn = new HashSet<long>();
 
@@ -399,6 +400,7 @@ namespace Devart.SytaTor.DataGeneration.Randomizers
 			this.random = random;
 			min = Convert.ToDouble(minValue);
 			scale = Math.Pow(10, decimals);
+			this.decimals = decimals;
 			count = (long)Math.Round((Convert.ToDouble(maxValue) - min) * scale) + 1;
 		}
 
@@ -413,7 +415,7 @@ namespace Devart.SytaTor.DataGeneration.Randomizers
 			do
 				step = (long)(random.NextDouble() * count);
 			while (!drawn.Add(step));
-			return (T)Convert.ChangeType(min + step / scale, typeof(T), CultureInfo.InvariantCulture);
+			return (T)Convert.ChangeType(Math.Round(min + step / scale, decimals), typeof(T), CultureInfo.InvariantCulture);
 		}
 	}
 }
