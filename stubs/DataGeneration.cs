@@ -222,6 +222,9 @@ namespace Devart.SytaTor.DataGeneration
 	public abstract class DgDataSynchronizationOptions : Devart.Shell.Common.OptionGroup.OptionGroupBase
 	{
 		public SynchronizeType SynchronizeType { get; set; }
+		public bool OpenScriptInEditor { get; set; }
+		public string SynchronizationFileName { get; set; }
+		public string SynchronizationEditorFileName { get; set; }
 	}
 
 	public class CacheDataSource

@@ -262,7 +262,7 @@ namespace MySqlColumnHelpers
                 }
             }
 			// Any type name not listed above throws.
-			throw new Exception($"not implemented increment for type {c.Name}");
+			throw new Exception($"not implemented min/max values for type {c.Name}");
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
