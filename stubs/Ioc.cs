@@ -53,18 +53,6 @@ namespace Devart.Shell
 			singletonServices.Add(typeof(TService));
 		}
 
-		public void RegisterInstance<TService>(TService instance)
-		{
-			registrations[typeof(TService)] = instance.GetType();
-			singletonServices.Add(typeof(TService));
-			singletons[typeof(TService)] = instance;
-		}
-
-		public bool IsRegistered(Type serviceType)
-		{
-			return registrations.ContainsKey(serviceType);
-		}
-
 		public T Resolve<T>(params object[] args)
 		{
 			return (T)Resolve(typeof(T), args);
