@@ -167,6 +167,8 @@ static class Program
 				type.Precision = numbers[0];
 				if (numbers.Length > 1)
 					type.Scale = numbers[1];
+				else if (type.IsNumeric)
+					type.Scale = 0;
 			}
 		}
 		else if (type.IsNumeric)

@@ -87,7 +87,7 @@ namespace Devart.SytaTor.DataGeneration.Generators
 		public DgRegistrator()
 		{
 			// The host's own generic generators, for types the module gives options but no generator.
-			foreach (Type type in new[] { typeof(IntegerGenerator), typeof(DateTimeGenerator), typeof(BitGenerator), typeof(FilesFolderGenerator) })
+			foreach (Type type in new[] { typeof(IntegerGenerator), typeof(NumericGenerator), typeof(DateTimeGenerator), typeof(BitGenerator), typeof(FilesFolderGenerator) })
 				RegisterType(type);
 		}
 

@@ -368,6 +368,39 @@ namespace Devart.SytaTor.DataGeneration.Generators
 		public IntegerGenerator(IGeneratorOptions options) : base(options) { }
 	}
 
+	/// <summary>
+	/// The host's generic DECIMAL/NUMERIC, FLOAT and DOUBLE generator: a random number between the
+	/// module's minimum and maximum for the column type, on its step, of the type those come in.
+	/// </summary>
+	[DgInfo(IsBaseGenerator = true)]
+	[DgMatchPattern(Table = ".*", Column = ".*", Priority = 1)]
+	[DgGeneratedType("decimal")]
+	[DgGeneratedType("numeric")]
+	[DgGeneratedType("float")]
+	[DgGeneratedType("double")]
+	[DgGeneratedType("udecimal")]
+	[DgGeneratedType("unumeric")]
+	[DgGeneratedType("ufloat")]
+	[DgGeneratedType("udouble")]
+	[DgOptionsType(typeof(CommonGeneratorOptions))]
+	public class NumericGenerator : DataGenerator<object>
+	{
+		public NumericGenerator(IGeneratorOptions options) : base(options) { }
+
+		protected override object GenerateNextRandom(IDgContext context)
+		{
+			var options = (GeneratorOptions)Options;
+			var types = options.Container.Resolve<IDgColumnTypeHelper>();
+			Tuple<object, object> range = types.GetMinMaxValues(options.ColumnType);
+			decimal min = Convert.ToDecimal(range.Item1);
+			decimal max = Convert.ToDecimal(range.Item2);
+			decimal step = Convert.ToDecimal(types.GetIncrement(options.ColumnType));
+			decimal steps = Math.Floor((max - min) / step);
+			decimal value = min + Math.Floor((decimal)Random.NextDouble() * (steps + 1)) * step;
+			return Convert.ChangeType(Math.Min(value, max), range.Item1.GetType());
+		}
+	}
+
 	/// <summary>The host's generic BIT(n) generator.</summary>
 	[DgInfo(IsBaseGenerator = true)]
 	[DgMatchPattern(Table = ".*", Column = ".*", Priority = 1)]

@@ -60,6 +60,7 @@ namespace Tests
 		[InlineData("TINYINT", null, true, false, "0", "255")]
 		[InlineData("SMALLINT", null, false, false, "-32768", "32767")]
 		[InlineData("SMALLINT", null, true, false, "0", "65535")]
+		[InlineData("MEDIUMINT", null, false, false, "-8388608", "8388607")]
 		[InlineData("MEDIUMINT", null, true, false, "0", "16777215")]
 		[InlineData("INT", null, true, false, "0", "4294967295")]
 		[InlineData("INT", null, false, false, "-2147483648", "2147483647")]
@@ -78,6 +79,17 @@ namespace Tests
 			Assert.Equal(decimal.Parse(min), Convert.ToDecimal(options.MinimumValue));
 			Assert.Equal(decimal.Parse(max), Convert.ToDecimal(options.MaximumValue));
 			Assert.All(host.Rows(column, 100), v => Assert.InRange(Convert.ToDecimal(v), decimal.Parse(min), decimal.Parse(max)));
+		}
+
+		[Fact]
+		public void DecimalColumnGetsValuesOfItsScaleWithinItsRange()
+		{
+			DgColumn column = host.DgColumn(Host.Column("d", "DECIMAL", precision: 6, scale: 2, nullable: false));
+			List<decimal> values = host.Rows(column, 100).Cast<decimal>().ToList();
+			Assert.All(values, v => Assert.InRange(v, 0m, 9999.99m));
+			Assert.All(values, v => Assert.Equal(Math.Round(v, 2), v));
+			Assert.Contains(values, v => v % 1 != 0);
+			Assert.True(values.Distinct().Count() > 90);
 		}
 
 		[Fact]

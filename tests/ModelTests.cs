@@ -80,7 +80,10 @@ namespace Tests
 		[InlineData("SMALLINT", true, (ushort)0, (ushort)65535)]
 		[InlineData("TINYINT", false, (sbyte)-128, (sbyte)127)]
 		[InlineData("TINYINT", true, (byte)0, (byte)255)]
+		[InlineData("MEDIUMINT", false, -8388608, 8388607)]
+		[InlineData("MEDIUMINT", true, 0, 16777215)]
 		[InlineData("BIGINT", false, long.MinValue, long.MaxValue)]
+		[InlineData("BIGINT", true, 0ul, ulong.MaxValue)]
 		[InlineData("DOUBLE", false, 0d, 9999999999.99d)]
 		[InlineData("FLOAT", false, 0f, 9999999f)]
 		public void MinMaxValuesPerType(string type, bool unsigned, object min, object max)

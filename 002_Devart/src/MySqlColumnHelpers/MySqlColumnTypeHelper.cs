@@ -224,8 +224,16 @@ namespace MySqlColumnHelpers
                         }
                         return new Tuple<object, object>(int.MinValue, int.MaxValue);
                     case "MEDIUMINT":
-                        return new Tuple<object, object>(int.MinValue, int.MaxValue);
+                        if (IsUnsigned(c))
+                        {
+                            return new Tuple<object, object>(0, 16777215);
+                        }
+                        return new Tuple<object, object>(-8388608, 8388607);
                     case "BIGINT":
+                        if (IsUnsigned(c))
+                        {
+                            return new Tuple<object, object>(0ul, ulong.MaxValue);
+                        }
                         return new Tuple<object, object>(long.MinValue, long.MaxValue);
                     // The unsigned variant gives ushort 0..65535, and the signed one gives short
                     // -32768..32767.

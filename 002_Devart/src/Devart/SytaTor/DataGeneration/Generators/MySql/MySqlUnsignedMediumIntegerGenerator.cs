@@ -7,10 +7,11 @@ using Devart.SytaTor.MySql;
 namespace Devart.SytaTor.DataGeneration.Generators.MySql
 {
 	/// <summary>
-	/// Base generator for unsigned mediumint columns. The values are held as int, which is wide
-	/// enough for the unsigned 24-bit range.
+	/// Base generator for signed and unsigned mediumint columns; the options narrow the range to
+	/// the column's. The values are held as int, which is wide enough for the unsigned 24-bit range.
 	/// </summary>
 	[DgInfo(Name = "GeneratorNameUnsignedMediumInt", Description = "GeneratorDescriptionUnsignedMediumInt", ResourceSource = typeof(MySqlDataGeneratorSR), IsBaseGenerator = true)]
+	[DgGeneratedType("mediumint")]
 	[DgGeneratedType("umediumint")]
 	[DgMatchPattern(Table = ".*", Column = ".*", Priority = 1)]
 	[DgOptionsType(typeof(MySqlMediumIntegerGeneratorOptions))]
