@@ -3,6 +3,7 @@
 // pages (start page and text editor options).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -53,8 +54,9 @@ static class Program
 		var connection = new DataConnectionSupport();
 		var table = new MySqlTable { Name = "example", ConnectionSupport = connection };
 		var generatorNames = new Dictionary<string, string>();
+		var optionValues = new Dictionary<string, string[]>();
 		foreach (string spec in SplitTopLevel(args[0]))
-			AddColumn(table, spec.Trim(), generatorNames);
+			AddColumn(table, spec.Trim(), generatorNames, optionValues);
 
 		var helper = container.Resolve<IDgHelper>();
 		var registrator = container.Resolve<IDgRegistrator>();
@@ -77,6 +79,15 @@ static class Program
 					throw new InvalidOperationException(string.Format("no generator {0}registered for type {1}", generatorName == null ? string.Empty : generatorName + " ", column.DataType.Name));
 				IGeneratorOptions options = factory.CreateOptions(info, column, settings);
 				helper.InitializeGeneratorOptions(options, column, settings, GeneralSettingsProperties.All);
+				string[] optionSettings;
+				if (optionValues.TryGetValue(column.Name, out optionSettings))
+					foreach (string[] setting in optionSettings.Select(s => s.Split('=')))
+					{
+						var property = options.GetType().GetProperty(setting[0]);
+						if (property == null)
+							throw new InvalidOperationException("no option " + setting[0] + " in " + options.GetType().Name);
+						property.SetValue(options, Convert.ChangeType(setting[1], property.PropertyType, CultureInfo.InvariantCulture));
+					}
 				ValidationSummary summary;
 				if (!options.Validate(out summary))
 					throw new InvalidOperationException(summary.Message);
@@ -128,10 +139,13 @@ static class Program
 		yield return text.Substring(start);
 	}
 
-	/// <summary>name TYPE[(args)] [UNSIGNED] [NOT NULL] [UNIQUE] [=GeneratorClassName], as the schema reader would describe it.</summary>
-	static void AddColumn(MySqlTable table, string spec, Dictionary<string, string> generatorNames)
+	/// <summary>
+	/// name TYPE[(args)] [UNSIGNED] [NOT NULL] [UNIQUE] [=GeneratorClassName [Option=value ...]], as the schema
+	/// reader would describe it; the option values are set as a user sets them on the generator's options screen.
+	/// </summary>
+	static void AddColumn(MySqlTable table, string spec, Dictionary<string, string> generatorNames, Dictionary<string, string[]> optionValues)
 	{
-		Match match = Regex.Match(spec, @"^(\w+)\s+(\w+)\s*(?:\((.*)\))?\s*(.*?)\s*(?:=\s*(\w+))?$", RegexOptions.IgnoreCase);
+		Match match = Regex.Match(spec, @"^(\w+)\s+(\w+)\s*(?:\((.*)\))?\s*(.*?)\s*(?:=\s*(\w+)((?:\s+\w+=\S+)*))?$", RegexOptions.IgnoreCase);
 		if (!match.Success)
 			throw new ArgumentException("Cannot read the column spec: " + spec);
 		string name = match.Groups[1].Value;
@@ -139,7 +153,10 @@ static class Program
 		string typeArgs = match.Groups[3].Value;
 		string flags = " " + match.Groups[4].Value.ToUpperInvariant() + " ";
 		if (match.Groups[5].Success)
+		{
 			generatorNames[name] = match.Groups[5].Value;
+			optionValues[name] = match.Groups[6].Value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		}
 
 		var type = new MySqlColumnType
 		{

@@ -122,7 +122,7 @@ namespace Devart.SytaTor.DataGeneration.Generators
 				list.Add(new GeneratorInfo
 				{
 					GeneratorType = type,
-					OptionsType = optionsAttribute == null ? typeof(GeneratorOptions) : optionsAttribute.OptionsType,
+					OptionsType = optionsAttribute == null ? typeof(CommonGeneratorOptions) : optionsAttribute.OptionsType,
 					ViewType = viewAttribute == null ? null : viewAttribute.ViewType,
 					ViewModelType = viewAttribute == null ? null : viewAttribute.ViewModelType,
 					PreviewFormatterType = formatterAttribute == null ? null : formatterAttribute.FormatterType,

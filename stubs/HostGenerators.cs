@@ -120,6 +120,7 @@ namespace Devart.SytaTor.DataGeneration.Generators
 		}
 	}
 
+	/// <summary>Random bytes, no longer than the column.</summary>
 	public class BinaryGenerator : DataGenerator<byte[]>
 	{
 		public BinaryGenerator(IGeneratorOptions options) : base(options) { }
@@ -127,8 +128,9 @@ namespace Devart.SytaTor.DataGeneration.Generators
 		protected override byte[] GenerateNextRandom(IDgContext context)
 		{
 			var options = Options as VarbinaryMaxGeneratorOptions;
+			DgColumnType columnType = ((GeneratorOptions)Options).ColumnType;
 			int max = options == null ? 16 : options.MaxLength;
-			int length = options != null && options.ColumnType != null && options.ColumnType.Length > 0 ? Math.Min(max, options.ColumnType.Length) : max;
+			int length = columnType != null && columnType.Length > 0 ? Math.Min(max, columnType.Length) : max;
 			var bytes = new byte[Random.Next(Math.Min(options == null ? 1 : options.MinLength, length), length + 1)];
 			Random.NextBytes(bytes);
 			return bytes;
@@ -146,6 +148,7 @@ namespace Devart.SytaTor.DataGeneration.Generators
 		public ImageGenerator(IGeneratorOptions options) : base(options) { }
 	}
 
+	[DgOptionsType(typeof(StringGeneratorOptions))]
 	public class TwaddleGenerator : TextGeneratorBase { public TwaddleGenerator(IGeneratorOptions options) : base(options) { } }
 	public class LoremIpsumGenerator : TextGeneratorBase { public LoremIpsumGenerator(IGeneratorOptions options) : base(options) { } }
 	[DgOptionsType(typeof(StringGeneratorOptions))]

@@ -260,6 +260,15 @@ namespace Devart.SytaTor.DataGeneration.Options
 			MaxLength = Math.Min(MaxLength, MaxAllowedLength);
 			MinLength = Math.Min(MinLength, MaxLength);
 		}
+
+		protected override List<ValidationSummary> GetValidateSummaries()
+		{
+			if (MaxLength > MaxAllowedLength)
+				return new List<ValidationSummary> { new ValidationSummary(string.Format(DataGeneratorSR.ValidationMaxLengthCannotBeMoreThan, MaxAllowedLength)) };
+			if (MinLength > MaxLength)
+				return new List<ValidationSummary> { new ValidationSummary(DataGeneratorSR.ValidationMinLengthMustBeLessOrEqualToTheMaxLength) };
+			return null;
+		}
 	}
 
 	[Serializable]

@@ -8,6 +8,8 @@ namespace Devart.SytaTor
 		public static string ValidationMaxCannotBeMoreThanMaxAllowed { get { return "The maximum value cannot be more than the maximum allowed value."; } }
 		public static string ValidationMinMustBeLessOrEqualToTheMax { get { return "The minimum value must be less than or equal to the maximum value."; } }
 		public static string ValidationMinDateMustBeLessOrEqualToTheMaxDate { get { return "The minimum date must be less than or equal to the maximum date."; } }
+		public static string ValidationMaxLengthCannotBeMoreThan { get { return "The maximum length cannot be more than {0}."; } }
+		public static string ValidationMinLengthMustBeLessOrEqualToTheMaxLength { get { return "The minimum length must be less than or equal to the maximum length."; } }
 		public static string ValidationMinXCannotBeLessThan { get { return "Min X cannot be less than {0}."; } }
 		public static string ValidationMaxXCannotBeMoreThan { get { return "Max X cannot be more than {0}."; } }
 		public static string ValidationMinYCannotBeLessThan { get { return "Min Y cannot be less than {0}."; } }

@@ -122,6 +122,14 @@ namespace Tests
 		}
 
 		[Fact]
+		public void UniqueColumnOfAGeneratorNamingNoOptionsTypeStaysUniqueThenCollides()
+		{
+			DgColumn column = host.DgColumn(Host.Column("c", "CHAR", length: 10, nullable: false), unique: true);
+			Assert.Equal(4, host.Rows(column, 4, "MySqlCreditCardTypeGenerator").Distinct().Count());
+			Assert.Throws<DgCollisionException>(() => host.Rows(column, 5, "MySqlCreditCardTypeGenerator"));
+		}
+
+		[Fact]
 		public void EnumAndSetListTheirMembersAndKeepAListAlreadyThere()
 		{
 			var enumOptions = host.Options<MySqlEnumGeneratorOptions>(Host.Column("c", "ENUM", values: new[] { "red", "green", "blue" }));

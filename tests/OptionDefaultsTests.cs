@@ -5,6 +5,7 @@ using Devart.SytaTor.DataGeneration;
 using Devart.SytaTor.DataGeneration.MySql.Options;
 using Devart.SytaTor.DataGeneration.Options;
 using Devart.SytaTor.DataGeneration.Options.Intervals;
+using Devart.SytaTor.DataGeneration.Validate;
 using Devart.SytaTor.DbObjects.MySql;
 using Xunit;
 
@@ -116,11 +117,20 @@ namespace Tests
 		[InlineData("MEDIUMTEXT", 0, 16777215)]
 		[InlineData("LONGTEXT", 0, 16777215)]
 		[InlineData("VARCHAR", 20, 20)]
-		public void TextOptionsCapTheLengthByType(string type, int length, int cap)
+		public void TextOptionsCapTheLengthByTypeAndValidationKeepsToIt(string type, int length, int cap)
 		{
-			Assert.Equal(cap, Options<MySqlVarcharGeneratorOptions>(type, length: length).MaxAllowedLength);
+			var options = Options<MySqlVarcharGeneratorOptions>(type, length: length);
+			Assert.Equal(cap, options.MaxAllowedLength);
 			Assert.Equal(cap, Options<MySqlLoremIpsumGeneratorOptions>(type, length: length).MaxAllowedLength);
 			Assert.Equal(cap, Options<MySqlShuffledTextGeneratorOptions>(type, length: length).MaxAllowedLength);
+			ValidationSummary summary;
+			options.MaxLength = cap + 1;
+			Assert.False(options.Validate(out summary));
+			Assert.Equal("The maximum length cannot be more than " + cap + ".", summary.Message);
+			options.MaxLength = cap;
+			Assert.True(options.Validate(out summary));
+			options.MinLength = cap + 1;
+			Assert.False(options.Validate(out summary));
 		}
 
 		[Fact]
@@ -139,7 +149,7 @@ namespace Tests
 		[InlineData("VARCHAR", 13, "MySqlISBN13Generator", typeof(string))]
 		[InlineData("TEXT", 0, "MySqlLoremIpsumGenerator", typeof(string))]
 		[InlineData("TEXT", 0, "MySqlShuffledTextGenerator", typeof(string))]
-		[InlineData("TEXT", 0, "MySqlTwaddleGenerator", typeof(string))]
+		[InlineData("CHAR", 5, "MySqlTwaddleGenerator", typeof(string))]
 		[InlineData("TEXT", 0, "MySqlXmlGenerator", typeof(string))]
 		[InlineData("CHAR", 36, "MySqlStringUniqueidentifierGenerator", typeof(string))]
 		[InlineData("VARCHAR", 5, "MySqlVarcharGenerator", typeof(string))]
@@ -163,8 +173,8 @@ namespace Tests
 			}
 			List<object> values = host.Rows(column, 20, generator);
 			Assert.All(values, v => Assert.IsType(valueType, v));
-			if (length > 0 && valueType == typeof(string))
-				Assert.All(values, v => Assert.InRange(((string)v).Length, 0, length));
+			if (length > 0 && (valueType == typeof(string) || valueType == typeof(byte[])))
+				Assert.All(values, v => Assert.InRange(v is byte[] ? ((byte[])v).Length : ((string)v).Length, 0, length));
 		}
 	}
 }
