@@ -31,7 +31,7 @@ static class Program
 
 	class ProductInfo : IProductInfo
 	{
-		public string Name { get { return "Data Generator for MySQL"; } }
+		public string Name { get { return "MySQL data generation example"; } }
 	}
 
 	[STAThread]
@@ -208,7 +208,7 @@ static class Program
 		ServiceManager.AddService<IDatabaseProviderService>(providers);
 		IIocContainer container = ServiceManager.GetContainer(Constants.MySqlProviderId);
 
-		var form = new Form { Text = "Data Generator for MySQL", Width = 720, Height = 420 };
+		var form = new Form { Text = "MySQL data generation example", Width = 720, Height = 420 };
 		var tabs = new TabControl { Dock = DockStyle.Fill };
 		var startPage = new DataGeneratorRecentFilesControl(container, RecentCompareFilesControlAppearance.List) { Dock = DockStyle.Fill };
 		startPage.LoadFiles(files.Select(System.IO.Path.GetFullPath));

@@ -206,7 +206,17 @@ namespace Devart.Shell.Common
 			list.Items.Clear();
 			foreach (string path in filePaths)
 			{
-				FileStruct file = LoadFileInfo(path);
+				FileStruct file;
+				try
+				{
+					file = LoadFileInfo(path);
+				}
+				catch (Exception ex)
+				{
+					// A file that can't be read is traced and left out; the rest are listed.
+					Tracer.WriteException(ex);
+					continue;
+				}
 				if (file == null)
 					continue;
 				Files.Add(file);

@@ -47,12 +47,13 @@ namespace Tests
 				+ "</Provider><CategoryId>" + Category + "</CategoryId><DatabaseName>shop</DatabaseName></Settings></DataGenerator>";
 		}
 
-		/// <summary>Writes the project files and lists them on the start page the way the shell does.</summary>
+		/// <summary>Writes the project files (none for null) and lists them on the start page the way the shell does.</summary>
 		private DataGeneratorRecentFilesControl StartPage(params string[] contents)
 		{
 			var paths = contents.Select((text, i) => Path.Combine(folder, "p" + i + ".dgen")).ToArray();
 			for (int i = 0; i < paths.Length; i++)
-				File.WriteAllText(paths[i], contents[i]);
+				if (contents[i] != null)
+					File.WriteAllText(paths[i], contents[i]);
 			var page = new DataGeneratorRecentFilesControl(ServiceManager.GetContainer(Constants.MySqlProviderId), RecentCompareFilesControlAppearance.List);
 			page.LoadFiles(paths);
 			return page;
@@ -91,6 +92,26 @@ namespace Tests
 		public void ProjectWithoutAKnownProviderOrAConnectionStringIsLeftOut(string connectionString, string provider)
 		{
 			Assert.Equal(new[] { "p1.dgen" }, StartPage(Project(connectionString, provider), Project("Server=other")).Files.Select(f => f.FileName));
+		}
+
+		[Theory]
+		[InlineData(null)]
+		[InlineData("<DataGenerator><Settings><ConnectionString>Port=1</ConnectionString><Provider>MySql</Provider></Settings></DataGenerator>")]
+		[InlineData("<DataGenerator><Settings><CategoryId></CategoryId></Settings></DataGenerator>")]
+		public void UnreadableProjectIsTracedAndLeftOutAndTheRestAreListed(string content)
+		{
+			var trace = new StringWriter();
+			TextWriter error = Console.Error;
+			Console.SetError(trace);
+			try
+			{
+				Assert.Equal(new[] { "a", "b" }, StartPage(Project("Server=a"), content, Project("Server=b")).Files.Select(f => f.ConnectionTo));
+			}
+			finally
+			{
+				Console.SetError(error);
+			}
+			Assert.Single(trace.ToString().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
 		}
 
 		[Theory]
