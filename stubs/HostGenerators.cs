@@ -372,8 +372,9 @@ namespace Devart.SytaTor.DataGeneration.Generators
 	}
 
 	/// <summary>
-	/// The host's generic DECIMAL/NUMERIC, FLOAT and DOUBLE generator: a random number between the
-	/// module's minimum and maximum for the column type, on its step, of the type those come in.
+	/// The host's generic DECIMAL/NUMERIC, FLOAT and DOUBLE generator, with the common options: a random
+	/// number between the module's minimum and maximum for the column type, on its step, of the type those
+	/// come in.
 	/// </summary>
 	[DgInfo(IsBaseGenerator = true)]
 	[DgMatchPattern(Table = ".*", Column = ".*", Priority = 1)]
@@ -385,7 +386,6 @@ namespace Devart.SytaTor.DataGeneration.Generators
 	[DgGeneratedType("unumeric")]
 	[DgGeneratedType("ufloat")]
 	[DgGeneratedType("udouble")]
-	[DgOptionsType(typeof(CommonGeneratorOptions))]
 	public class NumericGenerator : DataGenerator<object>
 	{
 		public NumericGenerator(IGeneratorOptions options) : base(options) { }
