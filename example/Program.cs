@@ -81,7 +81,7 @@ static class Program
 				helper.InitializeGeneratorOptions(options, column, settings, GeneralSettingsProperties.All);
 				string[] optionSettings;
 				if (optionValues.TryGetValue(column.Name, out optionSettings))
-					foreach (string[] setting in optionSettings.Select(s => s.Split('=')))
+					foreach (string[] setting in optionSettings.Select(s => s.Split(new[] { '=' }, 2)))
 					{
 						var property = options.GetType().GetProperty(setting[0]);
 						if (property == null)
