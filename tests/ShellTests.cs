@@ -80,6 +80,7 @@ namespace Tests
 		[InlineData("Host=h", "h")]
 		[InlineData("Data Source=ds;Port=3307", "ds:3307")]
 		[InlineData("Colour=red", null)]
+		[InlineData("Port=1", ":1")]
 		public void ServerShownIsTheHostWithThePortWhenTheDriverReadsTheConnectionString(string connectionString, string expected)
 		{
 			Assert.Equal(expected, StartPage(Project(connectionString)).Files.Single().ConnectionTo);
@@ -96,7 +97,6 @@ namespace Tests
 
 		[Theory]
 		[InlineData(null)]
-		[InlineData("<DataGenerator><Settings><ConnectionString>Port=1</ConnectionString><Provider>MySql</Provider></Settings></DataGenerator>")]
 		[InlineData("<DataGenerator><Settings><CategoryId></CategoryId></Settings></DataGenerator>")]
 		public void UnreadableProjectIsTracedAndLeftOutAndTheRestAreListed(string content)
 		{

@@ -123,11 +123,11 @@ namespace Devart.SytaTor.StartPage {
 				connectionSB.ConnectionString = connectionString;
 				object server;
 				// Keys are tried in the order Data Source, Server, Host. The first one present
-				// wins.
+				// wins; with none of them the server part is empty.
 				if (!connectionSB.TryGetValue(DataSourceString, out server) && !connectionSB.TryGetValue(Server, out server))
 					connectionSB.TryGetValue(Host, out server);
 				object port;
-				string serverName = server.ToString();
+				string serverName = Convert.ToString(server);
 				// With server "srv" and Port 3306, this shows "srv:3306".
 				if (connectionSB.TryGetValue(Port, out port))
 					serverName += String.Format(":{0}", port);
