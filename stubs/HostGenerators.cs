@@ -67,6 +67,7 @@ namespace Devart.SytaTor.DataGeneration.Generators
 	public class ISBN13Generator : DigitCodeGenerator { public ISBN13Generator(IGeneratorOptions options) : base(options, 13) { } }
 	public class ISMNGenerator : DigitCodeGenerator { public ISMNGenerator(IGeneratorOptions options) : base(options, 10) { } }
 	public class ISMN13Generator : DigitCodeGenerator { public ISMN13Generator(IGeneratorOptions options) : base(options, 13) { } }
+	public class VINGenerator : DigitCodeGenerator { public VINGenerator(IGeneratorOptions options) : base(options, 17) { } }
 	public class ISSNGenerator : DigitCodeGenerator { public ISSNGenerator(IGeneratorOptions options) : base(options, 8) { } }
 	public class ISSN13Generator : DigitCodeGenerator { public ISSN13Generator(IGeneratorOptions options) : base(options, 13) { } }
 	public class NHSGenerator : DigitCodeGenerator { public NHSGenerator(IGeneratorOptions options) : base(options, 10) { } }

@@ -172,7 +172,8 @@ namespace Tests
 			viewModel.GetItems()[1].Weight = 70;
 			Assert.False(((MySqlEnumItem)options.Values[0].Value).Checked);
 			Assert.Equal(70, options.Values[1].Weight);
-			Assert.Equal(new[] { "Checked", "Weight" }, changed);
+			viewModel.GetItems().ResetBindings();
+			Assert.Equal(new[] { "Checked", "Weight", null }, changed);
 		}
 
 		[Fact]
@@ -206,7 +207,8 @@ namespace Tests
 		[InlineData("TIMESTAMP", "2000-01-01", "2000-01-01", 10, 9, "ValidationMinDateMustBeLessOrEqualToTheMaxDate")]
 		[InlineData("TIMESTAMP", "2000-01-01", "2038-01-20", 0, 23, "ValidationMaxCannotBeMoreThanMaxAllowed")]
 		[InlineData("TIMESTAMP", "1970-12-31", "2000-01-01", 0, 23, "ValidationMinCannotBeLessThanMinAllowed")]
-		[InlineData("TIMESTAMP", "2000-01-01", "2038-01-19", 0, 23, null)]
+		[InlineData("TIMESTAMP", "2000-01-01", "2038-01-19", 0, 23, "ValidationMaxCannotBeMoreThanMaxAllowed")]
+		[InlineData("TIMESTAMP", "2000-01-01", "2038-01-19", 0, 3, null)]
 		[InlineData("DATETIME", "2000-01-01", "2000-01-01", 10, 9, "ValidationMinDateMustBeLessOrEqualToTheMaxDate")]
 		[InlineData("DATETIME", "2000-01-01", "9999-12-31", 0, 23, null)]
 		[InlineData("DATETIME", "0999-12-31", "2000-01-01", 0, 23, "ValidationMinCannotBeLessThanMinAllowed")]

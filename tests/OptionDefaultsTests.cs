@@ -145,6 +145,13 @@ namespace Tests
 			Assert.False(Options<MySqlFilesFolderGeneratorOptions>("TEXT", length: 10).ColumnIsBinary);
 		}
 
+		[Fact]
+		public void VinGeneratorWritesVehicleIdentificationNumbers()
+		{
+			DgColumn column = host.DgColumn(Host.Column("c", "CHAR", length: 17, nullable: false));
+			Assert.All(host.Rows(column, 5, "MySqlVINGenerator"), v => Assert.Equal(17, ((string)v).Length));
+		}
+
 		[Theory]
 		[InlineData("VARCHAR", 13, "MySqlISBN13Generator", typeof(string))]
 		[InlineData("TEXT", 0, "MySqlLoremIpsumGenerator", typeof(string))]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using Devart.SytaTor.DataGeneration;
 using Devart.SytaTor.DataGeneration.Enums;
 using Devart.SytaTor.DataGeneration.Exceptions;
@@ -120,7 +121,8 @@ namespace Tests
 		[InlineData("MULTIPOLYGON")]
 		[InlineData("GEOMETRY")]
 		[InlineData("GEOMETRYCOLLECTION")]
-		public void UniqueModeEndsInCollisionWhenTheOptionsLeaveFewValues(string type)
+		[InlineData("GEOMETRY", false)]
+		public void UniqueModeEndsInCollisionWhenTheOptionsLeaveFewValues(string type, bool kindsUnique = true)
 		{
 			var host = new Host();
 			DgColumn column = host.DgColumn(Host.Column("g", type), unique: true);
@@ -129,6 +131,7 @@ namespace Tests
 			foreach (MySqlPointGeneratorOptions kind in Kinds(options))
 			{
 				Set(kind, "MinX=5,MaxX=5,MinY=7,MaxY=7");
+				kind.Unique &= kindsUnique;
 				foreach (var max in kind.GetType().GetProperties().Where(p => p.CanWrite && p.Name.StartsWith("Max") && p.Name.EndsWith("Count")))
 					max.SetValue(kind, kind.GetType().GetProperty("Min" + max.Name.Substring(3)).GetValue(kind));
 			}
@@ -137,7 +140,7 @@ namespace Tests
 			IGenerator generator = host.Container.Resolve<IDgFactory>().CreateGenerator(info, options);
 
 			Assert.NotNull(generator.Generate(new DgContext()));
-			Assert.Throws<DgCollisionException>(() => Host.Generate(generator, 100));
+			Assert.True(Task.Run(() => Assert.Throws<DgCollisionException>(() => Host.Generate(generator, 100))).Wait(20000));
 		}
 
 		[Theory]

@@ -47,8 +47,8 @@ namespace MySqlEnumOptionsViews
         private void MySqlEnumOptionsViewModel_ListChanged(object sender, ListChangedEventArgs e)
         {
             // PropertyDescriptor is null for changes that do not concern a single property, such
-            // as a reset or an add, so reading its Name would throw then.
-            OnPropertyChanged(e.PropertyDescriptor.Name);
+            // as a reset or an add; those are raised with no name, meaning every property.
+            OnPropertyChanged(e.PropertyDescriptor?.Name);
         }
     }
 }

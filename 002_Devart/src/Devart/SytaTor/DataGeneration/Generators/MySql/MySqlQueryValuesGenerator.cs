@@ -32,6 +32,7 @@ namespace Devart.SytaTor.DataGeneration.Generators.MySql
 	[DgGeneratedType("varbinary")]
 	[DgGeneratedType("longblob")]
 	[DgGeneratedType("mediumblob")]
+	[DgGeneratedType("tinyblob")]
 	[DgGeneratedType("varchar")]
 	[DgGeneratedType("char")]
 	[DgGeneratedType("mediumtext")]

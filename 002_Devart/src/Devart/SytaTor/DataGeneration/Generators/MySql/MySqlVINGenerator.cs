@@ -4,9 +4,9 @@ using Devart.SytaTor.DataGeneration.Options;
 namespace Devart.SytaTor.DataGeneration.Generators.MySql
 {
 	/// <summary>
-	/// Adds nothing of its own; every value comes from ISMNGenerator.
+	/// Adds nothing of its own; every value comes from VINGenerator.
 	/// </summary>
-	public class MySqlVINGenerator : ISMNGenerator
+	public class MySqlVINGenerator : VINGenerator
 	{
 		public MySqlVINGenerator(IGeneratorOptions options) : base(options)
 		{

@@ -89,9 +89,9 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators
                         list.AddRange((byte[])generator.Generate(context));
                     }
 
-                    // The uniqueness key is the bytes decoded with the system code page. The
+                    // The uniqueness key is the bytes in Base64. The
                     // header is left out because it is the same for every value.
-                    if (uniqueGeometryCollections.Add(Encoding.Default.GetString(list.ToArray())))
+                    if (uniqueGeometryCollections.Add(Convert.ToBase64String(list.ToArray())))
                         break;
 
                     // Twelve repeats in a row, with count checked before it is incremented, end

@@ -46,7 +46,8 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators
         protected override byte[] GenerateNextRandom(IDgContext context)
         {
             // Checked once before the shape type is picked. The repeat loop below checks it again
-            // after every duplicate.
+            // after every duplicate, and raises the collision error after about a dozen duplicates
+            // in a row.
             if (!generator.Value.CanGenerateNext)
             {
                 ThrowCollisionException();
@@ -58,17 +59,18 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators
 
             if (IsUniqueMode)
             {
+                int counter = 0;
                 while(true)
                 {
                     value = (byte[])g.Generate(context);
 
-                    // The key is the whole value decoded with the system code page, so equal
-                    // shapes of any type count as duplicates.
-                    if (uniqueGeometries.Add(Encoding.Default.GetString(value)))
+                    // The key is the whole value in Base64, so equal shapes of any type count as
+                    // duplicates and distinct ones never do.
+                    if (uniqueGeometries.Add(Convert.ToBase64String(value)))
                         break;
                     else
                     {
-                        if (!generator.Value.CanGenerateNext)
+                        if (!generator.Value.CanGenerateNext || counter++ > 10)
                         {
                             ThrowCollisionException();
                         }

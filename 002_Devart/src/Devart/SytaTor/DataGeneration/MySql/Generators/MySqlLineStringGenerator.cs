@@ -75,7 +75,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators
 
                     // The key covers the count and the points but not the header, which never
                     // changes for a line.
-                    if (uniqueLineStrings.Add(Encoding.Default.GetString(list.ToArray())))
+                    if (uniqueLineStrings.Add(Convert.ToBase64String(list.ToArray())))
                         break;
 
                     // Twelve duplicates in a row raise the collision error.

@@ -41,7 +41,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators
         {
             opts = (MySqlMultiLineStringGeneratorOptions)options;
             // Each line uses the same coordinate and point-count limits; the row count is scaled
-            // by MaxPointCount so the child has room for several values per row.
+            // by MaxLineCount so the child has room for the lines drawn per row.
             var tmpOpts = new MySqlLineStringGeneratorOptions() { 
                 MinX = opts.MinX, 
                 MaxX = opts.MaxX,
@@ -51,7 +51,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators
                 MaxPointCount = opts.MaxPointCount,
                 ValueDistributionMode = opts.ValueDistributionMode,
                 SeedValue = opts.SeedValue,
-                RowsCountToGenerate = opts.RowsCountToGenerate * opts.MaxPointCount
+                RowsCountToGenerate = opts.RowsCountToGenerate * opts.MaxLineCount
             };
             generator = new MySqlLineStringGenerator(tmpOpts);
 
@@ -87,9 +87,9 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators
                         list.AddRange((byte[])generator.Generate(context));
                     }
 
-                    // The key covers the count and every nested line, header included, decoded
-                    // with the system code page.
-                    if (uniqueMultiLineStrings.Add(Encoding.Default.GetString(list.ToArray())))
+                    // The key covers the count and every nested line, header included, in
+                    // Base64.
+                    if (uniqueMultiLineStrings.Add(Convert.ToBase64String(list.ToArray())))
                         break;
 
                     // Twelve duplicates in a row raise the collision error.

@@ -103,7 +103,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators {
 
 					// The byte sequence is turned into a string purely as a hash-set key for
 					// duplicate detection.
-					if (_values.Add(Encoding.Default.GetString(list.ToArray()))) {
+					if (_values.Add(Convert.ToBase64String(list.ToArray()))) {
 						break;
 					}
 					if (counter++ > 10) {

@@ -47,8 +47,8 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators {
 			this.options = (MySqlMultiPolygonGeneratorOptions)options;
 
 			// Each member polygon comes from a child generator that shares this generator's
-			// bounds, distribution and seed. Its row budget is scaled by MaxVertexCount because
-			// many child values are drawn per parent row.
+			// bounds, distribution and seed. Its row budget is scaled by MaxPolygonCount because
+			// that many child values may be drawn per parent row.
 			var polygonOptions = new MySqlPolygonGeneratorOptions {
 				MinX = this.options.MinX,
 				MaxX = this.options.MaxX,
@@ -60,7 +60,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators {
 				ValueDistributionMode = this.options.ValueDistributionMode,
 
 				SeedValue = this.options.SeedValue,
-				RowsCountToGenerate = this.options.RowsCountToGenerate * this.options.MaxVertexCount
+				RowsCountToGenerate = this.options.RowsCountToGenerate * this.options.MaxPolygonCount
 			};
 
 			polygonGenerator = new MySqlPolygonGenerator(polygonOptions);
@@ -109,7 +109,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators {
 
 					// The bytes are turned into a string only to serve as a hash-set key. Equal
 					// byte sequences give equal keys.
-					if (_values.Add(Encoding.Default.GetString(list.ToArray()))) {
+					if (_values.Add(Convert.ToBase64String(list.ToArray()))) {
 						break;
 					}
 					if (counter++ > 10) {

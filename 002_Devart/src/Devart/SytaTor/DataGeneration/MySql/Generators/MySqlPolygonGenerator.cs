@@ -82,7 +82,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators {
 					// The ring alone is used as the uniqueness key. The header is constant for
 					// every value.
 					polygon = GeneratePolygon().ToArray();
-					if (_values.Add(Encoding.Default.GetString(polygon))) {
+					if (_values.Add(Convert.ToBase64String(polygon))) {
 						break;
 					}
 					// After about a dozen duplicate rings in a row, the collision exception is

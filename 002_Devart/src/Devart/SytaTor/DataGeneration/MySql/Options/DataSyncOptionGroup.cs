@@ -333,6 +333,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
 
             return base.Equals(obj) &&
                 SynchronizeType == options.SynchronizeType &&
+                UseDelimiter == options.UseDelimiter &&
                 UseSchemaNamePrefix == options.UseSchemaNamePrefix &&
                 ExcludeComments == options.ExcludeComments &&
                 DisableForeignKeys == options.DisableForeignKeys &&

@@ -11,7 +11,7 @@ using Devart.SytaTor.DataGeneration.Validate;
 namespace Devart.SytaTor.DataGeneration.MySql.Options
 {
 	/// <summary>
-	/// Options for TIMESTAMP columns: a date range limited to 1971-01-01 through 2038-01-19, plus a
+	/// Options for TIMESTAMP columns: a date range limited to 1971-01-01 through 2038-01-19 03:14:07, plus a
 	/// time-of-day window.
 	/// </summary>
 	[Serializable]
@@ -22,7 +22,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
 		private bool isRandomizeTime;
 
 		private static DateTime minAllowedDateTime = new DateTime(1971, 1, 1);
-		private static DateTime maxAllowedDateTime = new DateTime(2038, 1, 19);
+		private static DateTime maxAllowedDateTime = new DateTime(2038, 1, 19, 3, 14, 7);
 
 		/// <summary>
 		/// Parameterless form, used for deserialization; the time window stays at zero and
@@ -143,9 +143,9 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
 					baseList.Add(new ValidationSummary(DataGeneratorSR.ValidationMinDateMustBeLessOrEqualToTheMaxDate));
 					return baseList;
 				}
-				// Allowed limits are compared against the bare dates, so any time of day on the
-				// maximum allowed day is accepted.
-				if (MaxDate > MaxAllowedDate)
+				// The maximum, with its time, may not pass 2038-01-19 03:14:07, the last TIMESTAMP
+				// value; the minimum is compared as a bare date.
+				if (maxOptionDate > maxAllowedDateTime)
 				{
 					baseList.Add(new ValidationSummary(DataGeneratorSR.ValidationMaxCannotBeMoreThanMaxAllowed));
 					return baseList;
