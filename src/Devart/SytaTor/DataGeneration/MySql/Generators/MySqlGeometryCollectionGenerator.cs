@@ -15,7 +15,7 @@ using Devart.SytaTor.DataGeneration.Options;
 using Devart.SytaTor.DataGeneration.Preview;
 
 using GeometryCollectionGenerator;
-using lkNf1T2VaINTL8o7J3;
+using Devart.SytaTor.DataGeneration.MySql.Methods;
 
 namespace Devart.SytaTor.DataGeneration.MySql.Generators
 {

@@ -15,7 +15,7 @@ using Devart.SytaTor.DataGeneration.Preview;
 using System.Text;
 
 using GeometryGenerator;
-using aflyvby5KEU6SvZ4Tr;
+using Devart.SytaTor.DataGeneration.MySql.Methods;
 
 namespace Devart.SytaTor.DataGeneration.MySql.Generators
 {

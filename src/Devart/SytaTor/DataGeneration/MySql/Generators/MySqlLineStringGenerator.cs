@@ -15,7 +15,7 @@ using Devart.SytaTor.DataGeneration.Preview;
 using System.Text;
 
 using LineStringGenerator;
-using l6iay2VNbVioN6kB9Y;
+using Devart.SytaTor.DataGeneration.MySql.Methods;
 
 namespace Devart.SytaTor.DataGeneration.MySql.Generators
 {

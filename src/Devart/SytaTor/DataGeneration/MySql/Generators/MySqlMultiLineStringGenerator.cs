@@ -15,7 +15,7 @@ using Devart.SytaTor.DataGeneration.Preview;
 using System.Text;
 
 using MultiLineStringGenerator;
-using PmTsKpF3TXh5Cwsb01;
+using Devart.SytaTor.DataGeneration.MySql.Methods;
 
 namespace Devart.SytaTor.DataGeneration.MySql.Generators
 {

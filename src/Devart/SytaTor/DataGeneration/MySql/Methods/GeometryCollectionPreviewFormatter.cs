@@ -1,7 +1,7 @@
 using Devart.SytaTor.DataGeneration.Preview;
 using Geometry.Collections;
 
-namespace lkNf1T2VaINTL8o7J3
+namespace Devart.SytaTor.DataGeneration.MySql.Methods
 {
 	/// <summary>
 	/// Shows a generated WKB value as its WKT text.

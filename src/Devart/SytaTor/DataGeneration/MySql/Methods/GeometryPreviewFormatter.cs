@@ -1,7 +1,7 @@
 using Devart.SytaTor.DataGeneration.Preview;
 using Geometry.Wrappers;
 
-namespace aflyvby5KEU6SvZ4Tr
+namespace Devart.SytaTor.DataGeneration.MySql.Methods
 {
 	/// <summary>
 	/// Shows a generated WKB value as its WKT text.

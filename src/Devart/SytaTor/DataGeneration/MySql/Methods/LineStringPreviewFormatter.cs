@@ -1,7 +1,7 @@
 using Devart.SytaTor.DataGeneration.Preview;
 using Geometry.LineStrings;
 
-namespace l6iay2VNbVioN6kB9Y
+namespace Devart.SytaTor.DataGeneration.MySql.Methods
 {
 	/// <summary>
 	/// Shows a generated WKB value as its WKT text.

@@ -1,7 +1,7 @@
 using Devart.SytaTor.DataGeneration.Preview;
 using MultiLineStrings;
 
-namespace PmTsKpF3TXh5Cwsb01
+namespace Devart.SytaTor.DataGeneration.MySql.Methods
 {
 	/// <summary>
 	/// Shows a generated WKB value as its WKT text.
