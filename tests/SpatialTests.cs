@@ -32,7 +32,7 @@ namespace Tests
 		static readonly Dictionary<string, Func<byte[], IGeometryObject>> WkbReaders = new Dictionary<string, Func<byte[], IGeometryObject>>
 		{
 			{ "POINT", PointGeometry.FromWkb },
-			{ "LINESTRING", LineString2.FromBinary2 },
+			{ "LINESTRING", LineStringGeometry.FromWkb },
 			{ "POLYGON", PolygonGeometry.FromWkb },
 			{ "MULTIPOINT", MultiPointGeometry.FromWkb },
 			{ "MULTILINESTRING", MultiLineStringGeometry.FromWkb },

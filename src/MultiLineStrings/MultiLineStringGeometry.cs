@@ -17,10 +17,10 @@ namespace MultiLineStrings
         /// Each element is written as a line string in WKB and as a parenthesized point list in
         /// WKT.
         /// </summary>
-        private List<LineString2> linesString;
-        public MultiLineStringGeometry(List<LineString2> linesString)
+        private List<LineStringGeometry> lineStrings;
+        public MultiLineStringGeometry(List<LineStringGeometry> lineStrings)
         {
-            this.linesString = linesString;
+            this.lineStrings = lineStrings;
         }
 
         /// <exception cref="System.ArgumentException">Invalid geometry format</exception>
@@ -34,7 +34,7 @@ namespace MultiLineStrings
                 throw new ArgumentException("Invalid geometry multilinestring format");
             }
             i += GeometryCodec.MultiLineStringTypeName.Length;
-            List<LineString2> lineStrings = new List<LineString2>();
+            List<LineStringGeometry> lineStrings = new List<LineStringGeometry>();
             i = txt.IndexOf('(', i);
             if (i < 0)
             {
@@ -46,7 +46,7 @@ namespace MultiLineStrings
             while (txt.Length > i)
             {
                 String points = GeometryCodec.ExtractParenthesizedContent(txt, ref i);
-                lineStrings.Add(new LineString2(LinearRing.FromText(points)));
+                lineStrings.Add(new LineStringGeometry(LinearRing.FromText(points)));
                 // Steps past the ')' that closes the line string just read.
                 ++i;
                 Int32 nextComma = txt.IndexOf(',', i);
@@ -70,22 +70,22 @@ namespace MultiLineStrings
         }
 
         /// <exception cref="System.ArgumentException">Invalid geometry format</exception>
-        public static MultiLineStringGeometry FromWkb(byte[] txt)
+        public static MultiLineStringGeometry FromWkb(byte[] bytes)
         {
             Int32 i = 0;
-            return ReadWkb(txt, ref i);
+            return ReadWkb(bytes, ref i);
         }
 
         /// <exception cref="System.ArgumentException">Invalid geometry format</exception>
-        public static MultiLineStringGeometry ReadWkb(byte[] txt, ref Int32 i)
+        public static MultiLineStringGeometry ReadWkb(byte[] bytes, ref Int32 i)
         {
-            GeometryCodec.ValidateWkbHeader(GeometryType.MultiLineString, txt, ref i, "Invalid geometry multilinestring WKB format");
-            Int32 count = GeometryCodec.ReadNonNegativeInt(txt, ref i, "Invalid geometry multilinestring WKB format");
+            GeometryCodec.ValidateWkbHeader(GeometryType.MultiLineString, bytes, ref i, "Invalid geometry multilinestring WKB format");
+            Int32 count = GeometryCodec.ReadNonNegativeInt(bytes, ref i, "Invalid geometry multilinestring WKB format");
 
-            List<LineString2> lineStrings = new List<LineString2>();
+            List<LineStringGeometry> lineStrings = new List<LineStringGeometry>();
             while (count-- > 0)
             {
-                LineString2 ls = LineString2.FromBinaryAt2(txt, ref i);
+                LineStringGeometry ls = LineStringGeometry.ReadWkb(bytes, ref i);
                 lineStrings.Add(ls);
             }
 
@@ -101,7 +101,7 @@ namespace MultiLineStrings
                 1
             };
             result.AddRange(BitConverter.GetBytes((int)GeometryType.MultiLineString));
-            GeometryCodec.WriteWkbList(result, linesString);
+            GeometryCodec.WriteWkbList(result, lineStrings);
 
             return result.ToArray();
         }
@@ -114,7 +114,7 @@ namespace MultiLineStrings
 
         public string ContentToString()
         {
-            return GeometryCodec.ToWktList(linesString);
+            return GeometryCodec.ToWktList(lineStrings);
         }
     }
 }

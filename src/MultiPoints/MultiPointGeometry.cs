@@ -36,17 +36,17 @@ namespace MultiPoints
         }
 
         /// <exception cref="System.ArgumentException">Invalid geometry format</exception>
-        public static MultiPointGeometry FromWkb(byte[] txt)
+        public static MultiPointGeometry FromWkb(byte[] bytes)
         {
             Int32 i = 0;
-            return ReadWkb(txt, ref i);
+            return ReadWkb(bytes, ref i);
         }
 
         /// <exception cref="System.ArgumentException">Invalid geometry format</exception>
-        public static MultiPointGeometry ReadWkb(byte[] txt, ref Int32 i)
+        public static MultiPointGeometry ReadWkb(byte[] bytes, ref Int32 i)
         {
-            GeometryCodec.ValidateWkbHeader(GeometryType.MultiPoint, txt, ref i, "Invalid geometry multipoint WKB format");
-            Int32 count = GeometryCodec.ReadNonNegativeInt(txt, ref i, "Invalid geometry multipoint WKB format");
+            GeometryCodec.ValidateWkbHeader(GeometryType.MultiPoint, bytes, ref i, "Invalid geometry multipoint WKB format");
+            Int32 count = GeometryCodec.ReadNonNegativeInt(bytes, ref i, "Invalid geometry multipoint WKB format");
 
             List<PointGeometry> mps = new List<PointGeometry>();
 
@@ -54,7 +54,7 @@ namespace MultiPoints
             // bare coordinates.
             while (count-- > 0)
             {
-                PointGeometry mp = PointGeometry.ReadWkb(txt, ref i);
+                PointGeometry mp = PointGeometry.ReadWkb(bytes, ref i);
                 mps.Add(mp);
             }
 

@@ -101,28 +101,28 @@ namespace MultiPolygons
         }
 
         /// <exception cref="System.ArgumentException">Invalid geometry format</exception>
-        public static MultiPolygonGeometry FromWkb(byte[] txt)
+        public static MultiPolygonGeometry FromWkb(byte[] bytes)
         {
             Int32 i = 0;
-            return ReadWkb(txt, ref i);
+            return ReadWkb(bytes, ref i);
         }
 
         /// <exception cref="System.ArgumentException">Invalid geometry format</exception>
-        public static MultiPolygonGeometry ReadWkb(byte[] txt, ref Int32 i)
+        public static MultiPolygonGeometry ReadWkb(byte[] bytes, ref Int32 i)
         {
-            GeometryCodec.ValidateWkbHeader(GeometryType.MultiPolygon, txt, ref i, "Invalid geometry multipolygon WKB format");
-            Int32 count = GeometryCodec.ReadNonNegativeInt(txt, ref i, "Invalid geometry multipolygon WKB format");
+            GeometryCodec.ValidateWkbHeader(GeometryType.MultiPolygon, bytes, ref i, "Invalid geometry multipolygon WKB format");
+            Int32 count = GeometryCodec.ReadNonNegativeInt(bytes, ref i, "Invalid geometry multipolygon WKB format");
 
-            List<PolygonGeometry> lrs = new List<PolygonGeometry>();
+            List<PolygonGeometry> polygons = new List<PolygonGeometry>();
             while (count-- > 0)
             {
                 // Each polygon is a full WKB with its own header, read in sequence from the shared
                 // offset.
-                PolygonGeometry lr = PolygonGeometry.ReadWkb(txt, ref i);
-                lrs.Add(lr);
+                PolygonGeometry polygon = PolygonGeometry.ReadWkb(bytes, ref i);
+                polygons.Add(polygon);
             }
 
-            return new MultiPolygonGeometry(lrs);
+            return new MultiPolygonGeometry(polygons);
         }
 
         public byte[] ToBinary()

@@ -56,33 +56,33 @@ namespace Points
         }
 
         /// <exception cref="System.ArgumentException">Invalid geometry format</exception>
-        public static PointGeometry FromWkb(byte[] txt)
+        public static PointGeometry FromWkb(byte[] bytes)
         {
             Int32 i = 0;
-            return ReadWkb(txt, ref i);
+            return ReadWkb(bytes, ref i);
         }
 
         /// <exception cref="System.ArgumentException">Invalid geometry format</exception>
-        public static PointGeometry ReadWkb(byte[] txt, ref Int32 i)
+        public static PointGeometry ReadWkb(byte[] bytes, ref Int32 i)
         {
-            GeometryCodec.ValidateWkbHeader(GeometryType.Point, txt, ref i, "Invalid geometry point WKB format");
-            Tuple<Double, Double> point = ReadXY(txt, ref i);
+            GeometryCodec.ValidateWkbHeader(GeometryType.Point, bytes, ref i, "Invalid geometry point WKB format");
+            Tuple<Double, Double> point = ReadXY(bytes, ref i);
             return new PointGeometry(point.Item1, point.Item2);
         }
 
         /// <exception cref="System.ArgumentException">Invalid geometry format</exception>
-        public static Tuple<Double, Double> ReadXY(byte[] txt, ref Int32 i)
+        public static Tuple<Double, Double> ReadXY(byte[] bytes, ref Int32 i)
         {
             // Each coordinate is an 8-byte double, so a point needs 16 bytes from i. For example,
             // with i = 5, Length must be at least 21.
-            if ((txt == null) || (txt.Length - i) < 16)
+            if ((bytes == null) || (bytes.Length - i) < 16)
             {
                 throw new ArgumentException("Invalid geometry point format");
             }
 
-            Double valX = BitConverter.ToDouble(txt, i);
+            Double valX = BitConverter.ToDouble(bytes, i);
             i += 8;
-            Double valY = BitConverter.ToDouble(txt, i);
+            Double valY = BitConverter.ToDouble(bytes, i);
             i += 8;
             return new Tuple<Double, Double>(valX, valY);
         }

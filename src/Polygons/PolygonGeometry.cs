@@ -62,23 +62,23 @@ namespace Polygons
         }
 
         /// <exception cref="System.ArgumentException">Invalid geometry format</exception>
-        public static PolygonGeometry FromWkb(byte[] txt)
+        public static PolygonGeometry FromWkb(byte[] bytes)
         {
             Int32 i = 0;
-            return ReadWkb(txt, ref i);
+            return ReadWkb(bytes, ref i);
         }
 
         /// <exception cref="System.ArgumentException">Invalid geometry format</exception>
-        public static PolygonGeometry ReadWkb(byte[] txt, ref Int32 i)
+        public static PolygonGeometry ReadWkb(byte[] bytes, ref Int32 i)
         {
-            GeometryCodec.ValidateWkbHeader(GeometryType.Polygon, txt, ref i, "Invalid geometry polygon WKB format");
+            GeometryCodec.ValidateWkbHeader(GeometryType.Polygon, bytes, ref i, "Invalid geometry polygon WKB format");
             // The count must not be negative; zero gives a polygon with no rings.
-            Int32 count = GeometryCodec.ReadNonNegativeInt(txt, ref i, "Invalid geometry polygon WKB format");
+            Int32 count = GeometryCodec.ReadNonNegativeInt(bytes, ref i, "Invalid geometry polygon WKB format");
 
             List<LinearRing> lrs = new List<LinearRing>();
             while (count-- > 0)
             {
-                LinearRing lr = LinearRing.FromBinaryAt(txt, ref i);
+                LinearRing lr = LinearRing.FromBinaryAt(bytes, ref i);
                 lrs.Add(lr);
             }
 

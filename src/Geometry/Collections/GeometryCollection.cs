@@ -58,7 +58,7 @@ namespace Geometry.Collections
 
             idx = right;
 
-            return new GeometryCollection(geometries); ;
+            return new GeometryCollection(geometries);
         }
 
         public static GeometryCollection FromBinary(byte[] value)

@@ -27,10 +27,10 @@ namespace Geometry.Rings
         /// <summary>
         /// Copies the point list, so changes to either list's membership do not affect the other.
         /// </summary>
-        public LinearRing(LinearRing c)
+        public LinearRing(LinearRing ring)
         {
             this.points = new List<PointGeometry>();
-            points.AddRange(c.points);
+            points.AddRange(ring.points);
         }
 
         public static LinearRing FromText(string data)
@@ -41,7 +41,7 @@ namespace Geometry.Rings
             {
                 points.Add(new PointGeometry(tuple.Item1, tuple.Item2));
             }
-            return new LinearRing(points); ;
+            return new LinearRing(points);
         }
 
         public static LinearRing FromBinary(byte[] value)

@@ -379,7 +379,7 @@ namespace GeometryConversion
                 { MultiPointTypeName, (string value, ref int currentIndex) => MultiPoints.MultiPointGeometry.ParseWkt(value, ref currentIndex) },
                 { PolygonTypeName, (string value, ref int currentIndex) => Polygons.PolygonGeometry.ParseWkt(value, ref currentIndex) },
                 { MultiPolygonTypeName, (string value, ref int currentIndex) => MultiPolygons.MultiPolygonGeometry.ParseWkt(value, ref currentIndex) },
-                { LineStringTypeName, (string value, ref int currentIndex) => Geometry.LineStrings.LineString2.FromText2(value, ref currentIndex) },
+                { LineStringTypeName, (string value, ref int currentIndex) => Geometry.LineStrings.LineStringGeometry.ParseWkt(value, ref currentIndex) },
                 { MultiLineStringTypeName, (string value, ref int currentIndex) => MultiLineStrings.MultiLineStringGeometry.ParseWkt(value, ref currentIndex) },
             };
 
@@ -571,7 +571,7 @@ namespace GeometryConversion
                     result = MultiPolygons.MultiPolygonGeometry.ReadWkb(bytes, ref currentIndex);
                     break;
                 case GeometryType.LineString:
-                    result = Geometry.LineStrings.LineString2.FromBinaryAt2(bytes, ref currentIndex);
+                    result = Geometry.LineStrings.LineStringGeometry.ReadWkb(bytes, ref currentIndex);
                     break;
                 case GeometryType.MultiLineString:
                     result = MultiLineStrings.MultiLineStringGeometry.ReadWkb(bytes, ref currentIndex);

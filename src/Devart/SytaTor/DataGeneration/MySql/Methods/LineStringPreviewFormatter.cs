@@ -10,7 +10,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Methods
 	{
 		public string Format(object value)
 		{
-			return LineString2.FromBinary2((byte[])value).ToString();
+			return LineStringGeometry.FromWkb((byte[])value).ToString();
 		}
 	}
 }

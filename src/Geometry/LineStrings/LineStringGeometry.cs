@@ -11,29 +11,29 @@ namespace Geometry.LineStrings
     /// <summary>
     /// Same point list as LinearRing, framed by a WKB header and a LINESTRING tag in text.
     /// </summary>
-    internal class LineString2 : LinearRing
+    internal class LineStringGeometry : LinearRing
     {
-        public LineString2(LinearRing c) : base(c) { }
+        public LineStringGeometry(LinearRing ring) : base(ring) { }
 
-        public LineString2(List<PointGeometry> points) : base(points) { }
+        public LineStringGeometry(List<PointGeometry> points) : base(points) { }
 
-        public static LineString2 FromBinary2(byte[] value)
+        public static LineStringGeometry FromWkb(byte[] value)
         {
             int idx = 0;
-            return FromBinaryAt2(value, ref idx);
+            return ReadWkb(value, ref idx);
         }
 
-        public static LineString2 FromBinaryAt2(byte[] value, ref int idx)
+        public static LineStringGeometry ReadWkb(byte[] value, ref int idx)
         {
             // Checks the byte order and type code and advances idx past them, so ReadPoints starts
             // at the count.
             GeometryCodec.ValidateWkbHeader(GeometryType.LineString, value, ref idx, "Invalid geometry lineString WKB format");
 
             List<PointGeometry> points = ReadPoints(value, ref idx);
-            return new LineString2(points);
+            return new LineStringGeometry(points);
         }
 
-        public static LineString2 FromText2(string value, ref int idx)
+        public static LineStringGeometry ParseWkt(string value, ref int idx)
         {
             var pointTuples = GeometryCodec.ParseTaggedCoordinates(GeometryCodec.LineStringTypeName, value, ref idx);
             var points = new List<PointGeometry>();
@@ -41,7 +41,7 @@ namespace Geometry.LineStrings
             {
                 points.Add(new PointGeometry(tuple.Item1, tuple.Item2));
             }
-            return new LineString2(points); ;
+            return new LineStringGeometry(points);
         }
 
         public override byte[] ToBinary()
