@@ -43,7 +43,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators
             // The inner geometry generator shares the seed and distribution, and its row count is
             // scaled by the largest object count. For example, 100 rows with up to 5 objects
             // allows 500 inner values.
-            var tmpOpts = new MySqlGeometryGeneratorOptions() { PointGeneratorOptions = opts.PointGeneratorOptions,
+            var geometryOptions = new MySqlGeometryGeneratorOptions() { PointGeneratorOptions = opts.PointGeneratorOptions,
                                                         LineStringGeneratorOptions = opts.LineStringGeneratorOptions,
                                                         PolygonGeneratorOptions = opts.PolygonGeneratorOptions,
                                                         MultiPointGeneratorOptions = opts.MultiPointGeneratorOptions,
@@ -53,7 +53,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators
                                                         SeedValue = opts.SeedValue,
                                                         RowsCountToGenerate = opts.RowsCountToGenerate * opts.MaxSpatialObjectsCount
             };
-            generator = new MySqlGeometryGenerator(tmpOpts);
+            generator = new MySqlGeometryGenerator(geometryOptions);
 
             if (IsUniqueMode)
             {

@@ -112,32 +112,32 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators
             List<byte> result = new List<byte>(16);
             double x, y;
             short xInt = Random.Next<short>(opts.MinX, opts.MaxX, 0);
-            x = (double)FormatD(xInt, opts.MaxX, opts.MinX);
+            x = (double)GetNextFloatingNumber(xInt, opts.MaxX, opts.MinX);
             result.AddRange(BitConverter.GetBytes(x));
 
             short yInt = Random.Next<short>(opts.MinY, opts.MaxY, 0);
-            y = (double)FormatD(yInt, opts.MaxY, opts.MinY);
+            y = (double)GetNextFloatingNumber(yInt, opts.MaxY, opts.MinY);
             result.AddRange(BitConverter.GetBytes(y));
 
             return result.ToArray();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private decimal FormatD(short p1, short p2, short p3)
+        private decimal GetNextFloatingNumber(short value, short maxValue, short minValue)
         {
             // When min equals max the coordinate stays whole, with no fraction added.
-            if (p3 == p2)
-                return p1;
+            if (minValue == maxValue)
+                return value;
 
             // A draw at or above the max is pulled down to max-1, so max plus a fraction cannot
             // exceed the range. For example, with max 10 and a draw of 10 the result is 9 plus up
             // to 0.999.
-            if (p1 >= p2)
-                p1 = (short)(p2 - 1);
+            if (value >= maxValue)
+                value = (short)(maxValue - 1);
             const double divider = 1000d;
             // Adds a fraction in thousandths, from 0 up to about 0.999.
-            double d = Random.Next<double>(0, 999, 0)/divider;
-            decimal result = p1 + (decimal)d;
+            double fraction = Random.Next<double>(0, 999, 0)/divider;
+            decimal result = value + (decimal)fraction;
 
             return result;
         }

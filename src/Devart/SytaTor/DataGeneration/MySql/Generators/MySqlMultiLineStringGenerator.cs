@@ -42,7 +42,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators
             opts = (MySqlMultiLineStringGeneratorOptions)options;
             // Each line uses the same coordinate and point-count limits; the row count is scaled
             // by MaxLineCount so the child has room for the lines drawn per row.
-            var tmpOpts = new MySqlLineStringGeneratorOptions() { 
+            var lineStringOptions = new MySqlLineStringGeneratorOptions() { 
                 MinX = opts.MinX, 
                 MaxX = opts.MaxX,
                 MinY = opts.MinY, 
@@ -53,7 +53,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators
                 SeedValue = opts.SeedValue,
                 RowsCountToGenerate = opts.RowsCountToGenerate * opts.MaxLineCount
             };
-            generator = new MySqlLineStringGenerator(tmpOpts);
+            generator = new MySqlLineStringGenerator(lineStringOptions);
 
             if (IsUniqueMode)
             {

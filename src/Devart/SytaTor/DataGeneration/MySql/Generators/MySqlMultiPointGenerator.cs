@@ -83,7 +83,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators {
 			multiPoint.Add(1);														   //Start byte
 			// Type 4 means MultiPoint. Each member that follows is a full 21-byte binary point
 			// with its own header.
-			multiPoint.AddRange(BitConverter.GetBytes(4)); //Type
+			multiPoint.AddRange(BitConverter.GetBytes((int)GeometryType.MultiPoint)); //Type
 
 			if (IsUniqueMode) {
 				// After about a dozen duplicate bodies in a row, the collision exception is

@@ -81,14 +81,14 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators {
 		/// </returns>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override byte[] GenerateNextRandom(IDgContext context) {
-			var polygon = new List<byte>();
+			var multiPolygon = new List<byte>();
 
 			// The first byte is the byte-order flag; 1 marks little-endian, which matches
 			// BitConverter output on the usual little-endian hosts.
-			polygon.Add(1);
+			multiPolygon.Add(1);
 			// The 4-byte geometry type code 6 identifies a MultiPolygon in the well-known binary
 			// layout.
-			polygon.AddRange(BitConverter.GetBytes(6));
+			multiPolygon.AddRange(BitConverter.GetBytes((int)GeometryType.MultiPolygon));
 
 			if (IsUniqueMode) {
 				// Each try after a duplicate increments the counter. After about a dozen duplicate
@@ -116,19 +116,19 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators {
 						ThrowCollisionException();
 					}
 				}
-				polygon.AddRange(list.ToArray());
+				multiPolygon.AddRange(list.ToArray());
 			} else {
 				// The polygon count is written as a 4-byte int. Each member polygon follows as its
 				// own complete binary polygon with its own header.
 				int count = Random.Next<short>(options.MinPolygonCount, options.MaxPolygonCount);
-				polygon.AddRange(BitConverter.GetBytes(count));
+				multiPolygon.AddRange(BitConverter.GetBytes(count));
 
 				for (var i = 0; i < count; ++i) {
-					polygon.AddRange((byte[])polygonGenerator.Generate(context));
+					multiPolygon.AddRange((byte[])polygonGenerator.Generate(context));
 				}
 			}
 
-			return polygon.ToArray();
+			return multiPolygon.ToArray();
 		}
 	}
 }

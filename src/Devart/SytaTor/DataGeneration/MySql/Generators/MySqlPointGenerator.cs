@@ -76,7 +76,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators {
 			result[0] = 1;
 			// Together with zeroed bytes 2 to 4, this sets the little-endian 4-byte type to 1,
 			// which means Point.
-			result[1] = 0x1;
+			result[1] = (byte)GeometryType.Point;
 
 			double x, y;
 			if (options.Unique) {
@@ -95,10 +95,10 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators {
 				y = (double)GetNextFloatingNumber(containsFirstAndLastBound, this.options.MaxY, this.options.MinY);
 			}
 
-			var X = BitConverter.GetBytes(x);
-			Array.Copy(X, 0, result, XStartByteIndex, X.Length);
-			var Y = BitConverter.GetBytes(y);
-			Array.Copy(Y, 0, result, YStartByteIndex, Y.Length);
+			var xBytes = BitConverter.GetBytes(x);
+			Array.Copy(xBytes, 0, result, XStartByteIndex, xBytes.Length);
+			var yBytes = BitConverter.GetBytes(y);
+			Array.Copy(yBytes, 0, result, YStartByteIndex, yBytes.Length);
 
 			return result;
 		}
@@ -107,8 +107,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators {
 			// When the bounds are equal, the value is returned with no fraction, so every point
 			// lies exactly on that coordinate.
 			if (minValue == maxValue) {
-				var result1 = (decimal)value;
-				return result1;
+				return value;
 			}
 
 			// The whole part is clamped to max - 1 so that adding a fraction below 1 does not
@@ -119,8 +118,8 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators {
 			}
 
 			// The fraction is in thousandths, from 0 to 0.999. For example, 7 + 0.123 = 7.123.
-			var f1 = Random.Next<double>(0, 999) / 1000d;
-			var result = (decimal)value + (decimal)f1;
+			var fraction = Random.Next<double>(0, 999) / 1000d;
+			var result = (decimal)value + (decimal)fraction;
 
 			return result;
 		}

@@ -62,11 +62,11 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators {
 			var result = new List<byte>();
 
 			// The byte-order flag 1 means little-endian.
-			var byteOder = (byte)1;
-			result.Add(byteOder);
+			var byteOrder = (byte)1;
+			result.Add(byteOrder);
 
 			// Type 3 means Polygon in the well-known binary layout.
-			var wkbType = 3;
+			var wkbType = (int)GeometryType.Polygon;
 			result.AddRange(BitConverter.GetBytes(wkbType));
 
 			#region Number of rings (4 bytes)
@@ -174,8 +174,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators {
 
 		private decimal GetNextFloatingNumber(short value, short maxValue, short minValue) {
 			if (minValue == maxValue) {
-				var result1 = (decimal)value;
-				return result1;
+				return value;
 			}
 
 			// The whole part is clamped to max - 1 so that the added fraction keeps the coordinate
@@ -185,8 +184,8 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators {
 			}
 
 			// The fraction is in thousandths, from 0 to 0.999.
-			var f1 = Random.Next<double>(0, 999) / 1000d;
-			var result = (decimal)value + (decimal)f1;
+			var fraction = Random.Next<double>(0, 999) / 1000d;
+			var result = (decimal)value + (decimal)fraction;
 
 			return result;
 		}
