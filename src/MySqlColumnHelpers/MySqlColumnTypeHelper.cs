@@ -58,15 +58,15 @@ namespace MySqlColumnHelpers
                     // Numeric types return a fixed width. For example, INT returns 10, which is
                     // the digit count of 2147483647.
                     case "DECIMAL":
-                        return 0x12;
+                        return 18;
                     case "INT":
-                        return 0xA;
+                        return 10;
                     case "SMALLINT":
                         return 5;
                     case "MEDIUMINT":
                         return 7;
                     case "BIGINT":
-                        return 0x12;
+                        return 18;
                     case "BOOL":
                         return 1;
                     case "TINYINT":
@@ -74,7 +74,7 @@ namespace MySqlColumnHelpers
                     case "DOUBLE":
                         return 15;
                     case "FLOAT":
-                        return 0xC;
+                        return 12;
                 }
                 return -1;
             }
@@ -209,11 +209,11 @@ namespace MySqlColumnHelpers
                             // When precision equals scale the column holds only a fraction, so the
                             // range is fixed at -1 to 1 instead of being derived from precision
                             // and scale.
-                            decimal value = ((c.Precision.Value == c.Scale.Value) ? (-1m) : MathHelper.GetMinDecimal(isSigned: false, c.Precision.Value, c.Scale.Value));
+                            decimal min = ((c.Precision.Value == c.Scale.Value) ? (-1m) : MathHelper.GetMinDecimal(isSigned: false, c.Precision.Value, c.Scale.Value));
                             // The upper bound follows the same rule: 1 for an all-fraction column,
                             // otherwise the largest value that fits the precision and scale.
-                            decimal value2 = ((c.Precision.Value == c.Scale.Value) ? 1m : MathHelper.GetMaxDecimal(c.Precision.Value, c.Scale.Value));
-                            return new Tuple<object, object>(value, value2);
+                            decimal max = ((c.Precision.Value == c.Scale.Value) ? 1m : MathHelper.GetMaxDecimal(c.Precision.Value, c.Scale.Value));
+                            return new Tuple<object, object>(min, max);
                         }
                     // Signed and unsigned INT produce bounds of different CLR types (int or uint),
                     // so the generator receives values of the matching type.
@@ -255,17 +255,17 @@ namespace MySqlColumnHelpers
                         {
                             // The DOUBLE range is taken from a DECIMAL(12,2) shape rather than the
                             // full double range.
-                            double value3 = Convert.ToDouble(MathHelper.GetMinDecimal(isSigned: false, 12, 2));
-                            double value4 = Convert.ToDouble(MathHelper.GetMaxDecimal(12, 2));
-                            return new Tuple<object, object>(value3, value4);
+                            double min = Convert.ToDouble(MathHelper.GetMinDecimal(isSigned: false, 12, 2));
+                            double max = Convert.ToDouble(MathHelper.GetMaxDecimal(12, 2));
+                            return new Tuple<object, object>(min, max);
                         }
                     case "FLOAT":
                         {
                             // The FLOAT range is taken from a DECIMAL(7,0) shape, which means
                             // whole numbers of up to seven digits.
-                            float value5 = Convert.ToSingle(MathHelper.GetMinDecimal(isSigned: false, 7, 0));
-                            float value6 = Convert.ToSingle(MathHelper.GetMaxDecimal(7, 0));
-                            return new Tuple<object, object>(value5, value6);
+                            float min = Convert.ToSingle(MathHelper.GetMinDecimal(isSigned: false, 7, 0));
+                            float max = Convert.ToSingle(MathHelper.GetMaxDecimal(7, 0));
+                            return new Tuple<object, object>(min, max);
                         }
                 }
             }

@@ -29,13 +29,13 @@ namespace MySqlDataGeneration
 		private MySqlDataGeneratorRegistrator registrator;
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public MySqlDataGenHelper(IIocContainer c)
+		public MySqlDataGenHelper(IIocContainer container)
 		{
-			Guard.ArgumentNotNull(c, "container");
-			this.container = c;
+			Guard.ArgumentNotNull(container, "container");
+			this.container = container;
 			// The resolved registrator must be the MySQL implementation; any other type makes this
 			// cast throw.
-			this.registrator = (MySqlDataGeneratorRegistrator)Devart.Shell.IocContainerExtentions.Resolve<IDgRegistrator>(c);
+			this.registrator = (MySqlDataGeneratorRegistrator)Devart.Shell.IocContainerExtentions.Resolve<IDgRegistrator>(container);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -157,7 +157,7 @@ namespace MySqlDataGeneration
 		{
 			// The singular text is used only when exactly one table is selected, so zero tables
 			// take the plural form. The count is formatted with the invariant culture.
-			return string.Format((IFormatProvider)CultureInfo.InvariantCulture, Enumerable.Count<DgTable>(selectedTables) == 1 ? SR.TableToPopulate : SR.TablesToPopulate, new object[1] { Enumerable.Count<DgTable>(selectedTables) });
+			return string.Format(CultureInfo.InvariantCulture, Enumerable.Count<DgTable>(selectedTables) == 1 ? SR.TableToPopulate : SR.TablesToPopulate, new object[1] { Enumerable.Count<DgTable>(selectedTables) });
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -236,10 +236,9 @@ namespace MySqlDataGeneration
 				return false;
 			// Event is matched with a case-sensitive Contains, so any event text holding "INSERT"
 			// counts as an insert trigger.
-			string on = "INSERT";
 			foreach (MySqlTrigger mySqlTrigger in (IEnumerable)table.Triggers)
 			{
-				if (mySqlTrigger.Event != null && mySqlTrigger.Event.Contains(on))
+				if (mySqlTrigger.Event != null && mySqlTrigger.Event.Contains("INSERT"))
 					return true;
 			}
 			return false;
@@ -258,7 +257,7 @@ namespace MySqlDataGeneration
 			// first use and then reused for every later collation lookup.
 			if (this.helper == null)
 			{
-				IIocContainer iocContainer = ((IComparisonService)Devart.Shell.IocContainerExtentions.Resolve<IComparisonService>(this.container)).Container;
+				IIocContainer iocContainer = Devart.Shell.IocContainerExtentions.Resolve<IComparisonService>(this.container).Container;
 				this.helper = Devart.Shell.IocContainerExtentions.Resolve<CompareHelper>(iocContainer);
 			}
 			return this.helper.FindCollationInfo(name);

@@ -34,7 +34,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
 		{
 			get
 			{
-				return (long)0;
+				return 0;
 			}
 		}
 
@@ -42,7 +42,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
 		{
 			get
 			{
-				return (long)0;
+				return 0;
 			}
 		}
 
@@ -76,22 +76,22 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
 		/// </summary>
 		private static long GetMaxValue(int? precision)
 		{
-			long num = (long)1;
+			long mask = 1;
 			if (!precision.HasValue)
 			{
-				return num;
+				return mask;
 			}
-			int value = precision.Value;
-			if (value == 64)
+			int bitCount = precision.Value;
+			if (bitCount == 64)
 			{
-				value--;
+				bitCount--;
 			}
-			// The loop starts at 1 because num already holds the first bit.
-			for (int i = 1; i < value; i++)
+			// The loop starts at 1 because mask already holds the first bit.
+			for (int i = 1; i < bitCount; i++)
 			{
-				num = num << 1 | (long)1;
+				mask = mask << 1 | 1;
 			}
-			return num;
+			return mask;
 		}
 	}
 }

@@ -158,9 +158,9 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
 				}
 				// Dates are compared with their time bounds applied, so the same MinDate and
 				// MaxDate with MinTime after MaxTime count as an inverted range.
-				DateTime dateTime = base.MinDate.SetTime(this.MinTime.Hours, this.MinTime.Minutes, this.MinTime.Seconds, 0);
-				DateTime dateTime1 = base.MaxDate.SetTime(this.MaxTime.Hours, this.MaxTime.Minutes, this.MaxTime.Seconds, 0);
-				if (dateTime > dateTime1)
+				DateTime minDateTime = base.MinDate.SetTime(this.MinTime.Hours, this.MinTime.Minutes, this.MinTime.Seconds, 0);
+				DateTime maxDateTime = base.MaxDate.SetTime(this.MaxTime.Hours, this.MaxTime.Minutes, this.MaxTime.Seconds, 0);
+				if (minDateTime > maxDateTime)
 				{
 					validateSummaries.Add(new ValidationSummary(DataGeneratorSR.ValidationMinDateMustBeLessOrEqualToTheMaxDate));
 					return validateSummaries;

@@ -21,7 +21,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
       IOptionGroup group,
       string name)
     {
-      return (string) null;
+      return null;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -39,7 +39,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
         if (customAttributes != null && customAttributes.Length > 0)
         {
           NameAttribute nameAttribute = (NameAttribute) customAttributes[0];
-          return string.Format((IFormatProvider) CultureInfo.CurrentCulture, ((StringResourceAttribute) new StringResourceAttribute(((StringResourceAttribute) nameAttribute).ResourceClassType, ((StringResourceAttribute) nameAttribute).ResourceName)).GetValue(), (object) ((int) group.GetValue("BulkMaxSize") / 1000));
+          return string.Format(CultureInfo.CurrentCulture, new StringResourceAttribute(((StringResourceAttribute) nameAttribute).ResourceClassType, ((StringResourceAttribute) nameAttribute).ResourceName).GetValue(), (object) ((int) group.GetValue("BulkMaxSize") / 1000));
         }
       }
       // The UseCommitMode label is filled with CommitPageLength as stored, without scaling.
@@ -49,10 +49,10 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
         if (customAttributes != null && customAttributes.Length > 0)
         {
           NameAttribute nameAttribute = (NameAttribute) customAttributes[0];
-          return string.Format((IFormatProvider) CultureInfo.CurrentCulture, ((StringResourceAttribute) new StringResourceAttribute(((StringResourceAttribute) nameAttribute).ResourceClassType, ((StringResourceAttribute) nameAttribute).ResourceName)).GetValue(), (object) (int) group.GetValue("CommitPageLength"));
+          return string.Format(CultureInfo.CurrentCulture, new StringResourceAttribute(((StringResourceAttribute) nameAttribute).ResourceClassType, ((StringResourceAttribute) nameAttribute).ResourceName).GetValue(), (object) (int) group.GetValue("CommitPageLength"));
         }
       }
-      return (string) null;
+      return null;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -61,7 +61,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
       IOptionGroup group,
       string name)
     {
-      return (string) null;
+      return null;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -144,21 +144,21 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
     [MethodImpl(MethodImplOptions.NoInlining)]
     public bool OnValueChanging(object context, IOptionGroup group, string name, object newValue, IList<string> optionsToRefresh)
     {
-      bool flag = false;
+      bool linkedValue = false;
       // Turning DropKeys on also turns DisableForeignKeys on; turning it off leaves
       // DisableForeignKeys as it was.
       if (name == "DropKeys")
       {
-        flag = (bool) newValue || (bool) group.GetValue("DisableForeignKeys");
-        group.SetValue("DisableForeignKeys", (object) flag);
+        linkedValue = (bool) newValue || (bool) group.GetValue("DisableForeignKeys");
+        group.SetValue("DisableForeignKeys", (object) linkedValue);
         optionsToRefresh.Add("DisableForeignKeys");
       }
       else if (name == "DisableForeignKeys")
       {
         // Turning DisableForeignKeys off also turns DropKeys off; turning it on keeps DropKeys
         // only if it was already on. DropKeys therefore never stays on without DisableForeignKeys.
-        flag = (bool) newValue && (bool) group.GetValue("DropKeys");
-        group.SetValue("DropKeys", (object) flag);
+        linkedValue = (bool) newValue && (bool) group.GetValue("DropKeys");
+        group.SetValue("DropKeys", (object) linkedValue);
         optionsToRefresh.Add("DropKeys");
       }
       // The change is always accepted; the linked option is pushed into optionsToRefresh so the

@@ -176,34 +176,34 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
 			IDgColumnTypeHelper dgColumnTypeHelper = base.Container.Resolve<IDgColumnTypeHelper>(new object[0]);
 			// The cast requires the resolved helper to be a MySqlColumnTypeHelper; any other
 			// helper throws here.
-			string[] strArrays = ((MySqlColumnTypeHelper)dgColumnTypeHelper).GetEnumOrSetValues(columnType);
+			string[] enumValues = ((MySqlColumnTypeHelper)dgColumnTypeHelper).GetEnumOrSetValues(columnType);
 			this.Values = new List<WeightedListItem>();
 			if (string.Equals(columnType.Name, "ENUM", StringComparison.OrdinalIgnoreCase))
 			{
 				// ENUM members get rising weights in order: 10, 20, 30 and so on.
-				int num1 = 10;
-				for (int i = 0; i < (int)strArrays.Length; i++)
+				int weight = 10;
+				for (int i = 0; i < enumValues.Length; i++)
 				{
 					this.Values.Add(new WeightedListItem(new MySqlEnumItem()
 					{
 						Checked = true,
-						Name = strArrays[i]
-					}, num1));
-					num1 = num1 + 10;
+						Name = enumValues[i]
+					}, weight));
+					weight = weight + 10;
 				}
 				return;
 			}
 			// For SET, every non-empty combination of members becomes one item, 2^n - 1 in all,
 			// e.g. 3 members give 7 items. The int shift limits this to fewer than 31 members, and
 			// the count doubles per member.
-			long num2 = 1 << strArrays.Length;
+			long combinationCount = 1 << enumValues.Length;
 			StringBuilder stringBuilder = new StringBuilder();
-			for (long j = (long)1; j < num2; j++)
+			for (long j = 1; j < combinationCount; j++)
 			{
 				this.Values.Add(new WeightedListItem(new MySqlEnumItem()
 				{
 					Checked = true,
-					Name = this.ConvertToString(j, strArrays, stringBuilder)
+					Name = this.ConvertToString(j, enumValues, stringBuilder)
 				}, 10));
 				// The builder is reused across iterations and must be cleared after each name.
 				stringBuilder.Clear();
@@ -216,10 +216,10 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
 		/// </summary>
 		private string ConvertToString(long value, string[] enumValues, StringBuilder builder)
 		{
-			for (int i = 0; i < (int)enumValues.Length; i++)
+			for (int i = 0; i < enumValues.Length; i++)
 			{
-				long num = 1 << i;
-				if ((value & num) == num)
+				long bit = 1 << i;
+				if ((value & bit) == bit)
 				{
 					builder.Append(enumValues[i]).Append(',');
 				}

@@ -12,7 +12,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
   {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public MySqlMediumIntegerGeneratorOptions()
-      : this((Devart.Shell.IIocContainer) null, (DgColumn) null)
+      : this(null, null)
     {
     }
 

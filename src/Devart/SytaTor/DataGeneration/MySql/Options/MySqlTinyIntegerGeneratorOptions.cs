@@ -88,7 +88,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
             // type need not change.
             if (Container.Resolve<IDgColumnTypeHelper>().IsUnsigned(column.DataType))
             {
-                defaultMaxValue = maxAllowedValue = (Int16)255;
+                defaultMaxValue = maxAllowedValue = 255;
             }
         }
     }
