@@ -4,7 +4,6 @@ using Devart.SytaTor.DataGeneration.MySql.Options;
 using Devart.SytaTor.DataGeneration;
 using System.Runtime.CompilerServices;
 using Devart.SytaTor.DataGeneration.Interfaces;
-#nullable disable
 namespace GeometryCollectionGenerator
 {
   /// <summary>
@@ -44,7 +43,6 @@ namespace GeometryCollectionGenerator
     /// rather than cached.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public short GetMinAllowedSpatialObjectsCount() => this.geometryCollectionOptions.MinAllowedSpatialObjectsCount;
 
     [Bindable(true)]
@@ -62,7 +60,6 @@ namespace GeometryCollectionGenerator
     /// Upper limit the screen may offer for the maximum count.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public short GetMaxAllowedSpatialObjectsCount() => this.geometryCollectionOptions.MaxAllowedSpatialObjectsCount;
   }
 }

@@ -4,7 +4,6 @@ using Devart.SytaTor.DataGeneration.MySql.Options;
 using Devart.SytaTor.DataGeneration;
 using System.Runtime.CompilerServices;
 using Devart.SytaTor.DataGeneration.Interfaces;
-#nullable disable
 namespace GeometryGenerator
 {
   /// <summary>
@@ -46,51 +45,39 @@ namespace GeometryGenerator
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public PointGenerator.PointViewModel GetPointViewModel() => this.pointViewModel;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     private void SetPointViewModel(PointGenerator.PointViewModel value) => this.pointViewModel = value;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public LineStringGenerator.LineStringViewModel GetLineStringViewModel() => this.lineStringViewModel;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     private void SetLineStringViewModel(LineStringGenerator.LineStringViewModel value) => this.lineStringViewModel = value;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public PolygonGenerator.PolygonViewModel GetPolygonViewModel() => this.polygonViewModel;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     private void SetPolygonViewModel(PolygonGenerator.PolygonViewModel value) => this.polygonViewModel = value;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public MultiPointGenerator.MultiPointViewModel GetMultiPointViewModel() => this.multiPointViewModel;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     private void SetMultiPointViewModel(MultiPointGenerator.MultiPointViewModel value) => this.multiPointViewModel = value;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public MultiLineStringGenerator.MultiLineStringViewModel GetMultiLineStringViewModel() => this.multiLineStringViewModel;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     private void SetMultiLineStringViewModel(MultiLineStringGenerator.MultiLineStringViewModel value) => this.multiLineStringViewModel = value;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public MultiPolygonGenerator.MultiPolygonViewModel GetMultiPolygonViewModel() => this.multiPolygonViewModel;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     private void SetMultiPolygonViewModel(MultiPolygonGenerator.MultiPolygonViewModel value) => this.multiPolygonViewModel = value;
 
     /// <summary>

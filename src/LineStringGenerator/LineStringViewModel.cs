@@ -4,7 +4,6 @@ using Devart.SytaTor.DataGeneration.MySql.Options;
 using Devart.SytaTor.DataGeneration;
 using System.Runtime.CompilerServices;
 using Devart.SytaTor.DataGeneration.Interfaces;
-#nullable disable
 namespace LineStringGenerator
 {
   /// <summary>
@@ -41,7 +40,6 @@ namespace LineStringGenerator
     /// Lower limit offered for the minimum point count, read from the options each time.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public short GetMinAllowedPointCount() => this.lineStringOptions.MinAllowedPointCount;
 
     [Bindable(true)]
@@ -59,7 +57,6 @@ namespace LineStringGenerator
     /// Upper limit offered for the maximum point count.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public short GetMaxAllowedPointCount() => this.lineStringOptions.MaxAllowedPointCount;
   }
 }

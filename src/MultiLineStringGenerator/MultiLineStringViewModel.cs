@@ -4,7 +4,6 @@ using Devart.SytaTor.DataGeneration.MySql.Options;
 using Devart.SytaTor.DataGeneration;
 using System.Runtime.CompilerServices;
 using Devart.SytaTor.DataGeneration.Interfaces;
-#nullable disable
 namespace MultiLineStringGenerator
 {
   /// <summary>
@@ -40,7 +39,6 @@ namespace MultiLineStringGenerator
     /// Lower limit offered for the minimum line count.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public short GetMinAllowedLineCount() => this.multiLineStringOptions.MinAllowedLineCount;
 
     [Bindable(true)]
@@ -58,7 +56,6 @@ namespace MultiLineStringGenerator
     /// Upper limit offered for the maximum line count.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public short GetMaxAllowedLineCount() => this.multiLineStringOptions.MaxAllowedLineCount;
   }
 }

@@ -4,7 +4,6 @@ using Devart.SytaTor.DataGeneration.MySql.Options;
 using Devart.SytaTor.DataGeneration;
 using System.Runtime.CompilerServices;
 using Devart.SytaTor.DataGeneration.Interfaces;
-#nullable disable
 namespace MultiPointGenerator
 {
   /// <summary>
@@ -40,7 +39,6 @@ namespace MultiPointGenerator
     /// Lower limit offered for the minimum point count.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public short GetMinAllowedPointCount() => this.multiPointOptions.MinAllowedPointCount;
 
     [Bindable(true)]
@@ -58,7 +56,6 @@ namespace MultiPointGenerator
     /// Upper limit offered for the maximum point count.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public short GetMaxAllowedPointCount() => this.multiPointOptions.MaxAllowedPointCount;
   }
 }

@@ -4,7 +4,6 @@ using Devart.SytaTor.DataGeneration.MySql.Options;
 using Devart.SytaTor.DataGeneration;
 using System.Runtime.CompilerServices;
 using Devart.SytaTor.DataGeneration.Interfaces;
-#nullable disable
 namespace MultiPolygonGenerator
 {
   /// <summary>
@@ -41,7 +40,6 @@ namespace MultiPolygonGenerator
     /// Lower limit offered for the minimum polygon count.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public short GetMinAllowedPolygonCount() => this.multiPolygonOptions.MinAllowedPolygonCount;
 
     [Bindable(true)]
@@ -59,7 +57,6 @@ namespace MultiPolygonGenerator
     /// Upper limit offered for the maximum polygon count.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public short GetMaxAllowedPolygonCount() => this.multiPolygonOptions.MaxAllowedPolygonCount;
   }
 }

@@ -16,24 +16,24 @@ namespace MySqlEnumOptionsViews
         /// The list is filled once, in the same order as the option's Values, with one view model
         /// for each weighted item.
         /// </summary>
-        private BindingList<MySqlEnumItemViewModel> generatorOptions;
+        private BindingList<MySqlEnumItemViewModel> items;
 
         public MySqlEnumOptionsViewModel(IGeneratorOptions generatorOptions)
             : base(generatorOptions)
         {
-            this.generatorOptions = new BindingList<MySqlEnumItemViewModel>();
+            this.items = new BindingList<MySqlEnumItemViewModel>();
             // The cast throws unless the options are MySqlEnumGeneratorOptions.
             foreach (WeightedListItem weightedListItem in ((MySqlEnumGeneratorOptions)generatorOptions).Values)
             {
-                this.generatorOptions.Add(new MySqlEnumItemViewModel(weightedListItem));
+                this.items.Add(new MySqlEnumItemViewModel(weightedListItem));
             }
 
             // Rows can be edited but not added or removed, so the list always matches the set of
             // enum values.
-            this.generatorOptions.AllowNew = false;
-            this.generatorOptions.AllowRemove = false;
-            this.generatorOptions.AllowEdit = true;
-            this.generatorOptions.ListChanged += new ListChangedEventHandler(MySqlEnumOptionsViewModel_ListChanged);
+            this.items.AllowNew = false;
+            this.items.AllowRemove = false;
+            this.items.AllowEdit = true;
+            this.items.ListChanged += new ListChangedEventHandler(MySqlEnumOptionsViewModel_ListChanged);
         }
 
         /// <summary>	
@@ -41,7 +41,7 @@ namespace MySqlEnumOptionsViews
         /// </summary>	
         public BindingList<MySqlEnumItemViewModel> GetItems()
         {
-            return generatorOptions;
+            return items;
         }
 
         private void MySqlEnumOptionsViewModel_ListChanged(object sender, ListChangedEventArgs e)

@@ -4,7 +4,6 @@ using Devart.SytaTor.DataGeneration.MySql.Options;
 using Devart.SytaTor.DataGeneration;
 using System.Runtime.CompilerServices;
 using Devart.SytaTor.DataGeneration.Interfaces;
-#nullable disable
 namespace PointGenerator
 {
   /// <summary>
@@ -41,7 +40,6 @@ namespace PointGenerator
     /// Lower limit offered for MinX, read from the options on every call.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public short GetMinAllowedX() => this.pointOptions.MinAllowedX;
 
     [Bindable(true)]
@@ -59,7 +57,6 @@ namespace PointGenerator
     /// Upper limit offered for MaxX.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public short GetMaxAllowedX() => this.pointOptions.MaxAllowedX;
 
     [Bindable(true)]
@@ -78,7 +75,6 @@ namespace PointGenerator
     /// Lower limit offered for MinY.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public short GetMinAllowedY() => this.pointOptions.MinAllowedY;
 
     [Bindable(true)]
@@ -96,7 +92,6 @@ namespace PointGenerator
     /// Upper limit offered for MaxY.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public short GetMaxAllowedY() => this.pointOptions.MaxAllowedY;
   }
 }

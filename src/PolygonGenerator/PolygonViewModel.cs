@@ -4,7 +4,6 @@ using Devart.SytaTor.DataGeneration.MySql.Options;
 using Devart.SytaTor.DataGeneration;
 using System.Runtime.CompilerServices;
 using Devart.SytaTor.DataGeneration.Interfaces;
-#nullable disable
 namespace PolygonGenerator
 {
   /// <summary>
@@ -38,7 +37,6 @@ namespace PolygonGenerator
     /// Lower limit offered for the minimum vertex count.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public short GetMinAllowedVertexCount() => this.polygonOptions.MinAllowedVertexCount;
 
     [Bindable(true)]
@@ -56,7 +54,6 @@ namespace PolygonGenerator
     /// Upper limit offered for the maximum vertex count.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    [SpecialName]
     public short GetMaxAllowedVertexCount() => this.polygonOptions.MaxAllowedVertexCount;
   }
 }

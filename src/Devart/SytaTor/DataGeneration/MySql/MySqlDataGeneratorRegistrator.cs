@@ -8,13 +8,13 @@ namespace Devart.SytaTor.DataGeneration.MySql
 {
 	public class MySqlDataGeneratorRegistrator : DgRegistrator
 	{
-		private MySqlColumnTypeHelper mModuleType;
+		private MySqlColumnTypeHelper mColumnTypeHelper;
         [MethodImpl(MethodImplOptions.NoInlining)]
 		public MySqlDataGeneratorRegistrator(IIocContainer container)
 		{
             // The container must resolve IDgColumnTypeHelper to MySqlColumnTypeHelper. Any other
             // implementation makes this cast throw.
-            mModuleType = (MySqlColumnTypeHelper)container.Resolve<IDgColumnTypeHelper>();
+            mColumnTypeHelper = (MySqlColumnTypeHelper)container.Resolve<IDgColumnTypeHelper>();
     }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -34,7 +34,7 @@ namespace Devart.SytaTor.DataGeneration.MySql
 		{
 			// Unsigned types are named with a "U" prefix so they register apart from the signed
 			// ones. For example, unsigned INT becomes UINT.
-			return mModuleType.IsUnsigned(columnType) ? ("U" + columnType.Name) : columnType.Name;
+			return mColumnTypeHelper.IsUnsigned(columnType) ? ("U" + columnType.Name) : columnType.Name;
 		}
 	}
 }

@@ -16,7 +16,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Views
         private MySqlEnumItem enumItem;
         private WeightedListItem item;
         private double percent;
-        private string DXWarning;
+        private string warning;
 
         public MySqlEnumItemViewModel(WeightedListItem item)
         {
@@ -75,8 +75,8 @@ namespace Devart.SytaTor.DataGeneration.MySql.Views
 
         public string Warning
         {
-            get { return this.DXWarning; }
-            set { this.DXWarning = value; }
+            get { return this.warning; }
+            set { this.warning = value; }
         }
 
         /// <summary>	
