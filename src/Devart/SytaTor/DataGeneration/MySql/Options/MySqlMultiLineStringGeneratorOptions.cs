@@ -104,31 +104,30 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
         return validationSummaryList;
       if (validationSummaryList == null)
         validationSummaryList = new List<ValidationSummary>();
-      // The counts are widened to int only for the comparison; the values stay short.
-      if ((int) this.MinLineCount < (int) this.MinAllowedLineCount)
+      if (this.MinLineCount < this.MinAllowedLineCount)
       {
-        validationSummaryList.Add(new ValidationSummary(string.Format((IFormatProvider) CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMinLineCannotBeLessThanMinAllowed, new object[1]
+        validationSummaryList.Add(new ValidationSummary(string.Format(CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMinLineCannotBeLessThanMinAllowed, new object[1]
         {
           (object) (int) this.MinAllowedLineCount
         })));
         return validationSummaryList;
       }
-      if ((int) this.MaxLineCount > (int) this.MaxAllowedLineCount)
+      if (this.MaxLineCount > this.MaxAllowedLineCount)
       {
-        validationSummaryList.Add(new ValidationSummary(string.Format((IFormatProvider) CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMaxLineCannotBeMoreThanMaxAllowed, new object[1]
+        validationSummaryList.Add(new ValidationSummary(string.Format(CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMaxLineCannotBeMoreThanMaxAllowed, new object[1]
         {
           (object) (int) this.MaxAllowedLineCount
         })));
         return validationSummaryList;
       }
       // Min equal to max is allowed and gives a fixed line count.
-      if ((int) this.MinLineCount > (int) this.MaxLineCount)
+      if (this.MinLineCount > this.MaxLineCount)
       {
-        validationSummaryList.Add(new ValidationSummary(string.Format((IFormatProvider) CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMinLineLessOrEqualToMaxLine, new object[0])));
+        validationSummaryList.Add(new ValidationSummary(string.Format(CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMinLineLessOrEqualToMaxLine, new object[0])));
         return validationSummaryList;
       }
       // Null, not an empty list, signals that nothing failed.
-      return (List<ValidationSummary>) null;
+      return null;
     }
   }
 }

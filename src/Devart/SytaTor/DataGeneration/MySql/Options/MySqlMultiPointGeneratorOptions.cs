@@ -102,31 +102,30 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
         return validationSummaryList;
       if (validationSummaryList == null)
         validationSummaryList = new List<ValidationSummary>();
-      // The counts are widened to int only for the comparison; the values stay short.
-      if ((int) this.MinPointCount < (int) this.MinAllowedPointCount)
+      if (this.MinPointCount < this.MinAllowedPointCount)
       {
-        validationSummaryList.Add(new ValidationSummary(string.Format((IFormatProvider) CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMinPointCannotBeLessThanMinAllowed, new object[1]
+        validationSummaryList.Add(new ValidationSummary(string.Format(CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMinPointCannotBeLessThanMinAllowed, new object[1]
         {
           (object) (int) this.MinAllowedPointCount
         })));
         return validationSummaryList;
       }
-      if ((int) this.MaxPointCount > (int) this.MaxAllowedPointCount)
+      if (this.MaxPointCount > this.MaxAllowedPointCount)
       {
-        validationSummaryList.Add(new ValidationSummary(string.Format((IFormatProvider) CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMaxPointCannotBeMoreThanMaxAllowed, new object[1]
+        validationSummaryList.Add(new ValidationSummary(string.Format(CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMaxPointCannotBeMoreThanMaxAllowed, new object[1]
         {
           (object) (int) this.MaxAllowedPointCount
         })));
         return validationSummaryList;
       }
       // Min equal to max is allowed and gives a fixed point count.
-      if ((int) this.MinPointCount > (int) this.MaxPointCount)
+      if (this.MinPointCount > this.MaxPointCount)
       {
-        validationSummaryList.Add(new ValidationSummary(string.Format((IFormatProvider) CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMinPointLessOrEqualToMaxPoint, new object[0])));
+        validationSummaryList.Add(new ValidationSummary(string.Format(CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMinPointLessOrEqualToMaxPoint, new object[0])));
         return validationSummaryList;
       }
       // Null, not an empty list, signals that nothing failed.
-      return (List<ValidationSummary>) null;
+      return null;
     }
   }
 }

@@ -104,31 +104,30 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
         return validationSummaryList;
       if (validationSummaryList == null)
         validationSummaryList = new List<ValidationSummary>();
-      // The counts are widened to int only for the comparison; the values stay short.
-      if ((int) this.MinPolygonCount < (int) this.MinAllowedPolygonCount)
+      if (this.MinPolygonCount < this.MinAllowedPolygonCount)
       {
-        validationSummaryList.Add(new ValidationSummary(string.Format((IFormatProvider) CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMinPolygonCannotBeLessThanMinAllowed, new object[1]
+        validationSummaryList.Add(new ValidationSummary(string.Format(CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMinPolygonCannotBeLessThanMinAllowed, new object[1]
         {
           (object) (int) this.MinAllowedPolygonCount
         })));
         return validationSummaryList;
       }
-      if ((int) this.MaxPolygonCount > (int) this.MaxAllowedPolygonCount)
+      if (this.MaxPolygonCount > this.MaxAllowedPolygonCount)
       {
-        validationSummaryList.Add(new ValidationSummary(string.Format((IFormatProvider) CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMaxPolygonCannotBeMoreThanMaxAllowed, new object[1]
+        validationSummaryList.Add(new ValidationSummary(string.Format(CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMaxPolygonCannotBeMoreThanMaxAllowed, new object[1]
         {
           (object) (int) this.MaxAllowedPolygonCount
         })));
         return validationSummaryList;
       }
       // Min equal to max is allowed and gives a fixed polygon count.
-      if ((int) this.MinPolygonCount > (int) this.MaxPolygonCount)
+      if (this.MinPolygonCount > this.MaxPolygonCount)
       {
-        validationSummaryList.Add(new ValidationSummary(string.Format((IFormatProvider) CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMinPolygonLessOrEqualToMaxPolygon, new object[0])));
+        validationSummaryList.Add(new ValidationSummary(string.Format(CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMinPolygonLessOrEqualToMaxPolygon, new object[0])));
         return validationSummaryList;
       }
       // Null, not an empty list, signals that nothing failed.
-      return (List<ValidationSummary>) null;
+      return null;
     }
   }
 }

@@ -103,31 +103,30 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
         return validationSummaryList;
       if (validationSummaryList == null)
         validationSummaryList = new List<ValidationSummary>();
-      // The counts are widened to int only for the comparison; the values stay short.
-      if ((int) this.MinVertexCount < (int) this.MinAllowedVertexCount)
+      if (this.MinVertexCount < this.MinAllowedVertexCount)
       {
-        validationSummaryList.Add(new ValidationSummary(string.Format((IFormatProvider) CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMinVertexCannotBeLessThanMinAllowed, new object[1]
+        validationSummaryList.Add(new ValidationSummary(string.Format(CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMinVertexCannotBeLessThanMinAllowed, new object[1]
         {
           (object) (int) this.MinAllowedVertexCount
         })));
         return validationSummaryList;
       }
-      if ((int) this.MaxVertexCount > (int) this.MaxAllowedVertexCount)
+      if (this.MaxVertexCount > this.MaxAllowedVertexCount)
       {
-        validationSummaryList.Add(new ValidationSummary(string.Format((IFormatProvider) CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMaxVertexCannotBeMoreThanMaxAllowed, new object[1]
+        validationSummaryList.Add(new ValidationSummary(string.Format(CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMaxVertexCannotBeMoreThanMaxAllowed, new object[1]
         {
           (object) (int) this.MaxAllowedVertexCount
         })));
         return validationSummaryList;
       }
       // Min equal to max is allowed and gives a fixed vertex count.
-      if ((int) this.MinVertexCount > (int) this.MaxVertexCount)
+      if (this.MinVertexCount > this.MaxVertexCount)
       {
-        validationSummaryList.Add(new ValidationSummary(string.Format((IFormatProvider) CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMinVertexLessOrEqualToMaxVertex, new object[0])));
+        validationSummaryList.Add(new ValidationSummary(string.Format(CultureInfo.CurrentCulture, Devart.SytaTor.MySql.MySqlDataGeneratorSR.ValidationMinVertexLessOrEqualToMaxVertex, new object[0])));
         return validationSummaryList;
       }
       // Null, not an empty list, signals that nothing failed.
-      return (List<ValidationSummary>) null;
+      return null;
     }
   }
 }
