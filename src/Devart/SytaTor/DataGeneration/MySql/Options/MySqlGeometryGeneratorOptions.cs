@@ -217,7 +217,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
     /// Same shape as lineContentFormat but with X values about ten times larger, so the second line
     /// of a multi-line string does not overlap the first.
     /// </summary>
-    private static String lineContentFormat2 = @"10\d.\d{{1,3}} {0}, 30\d.\d{{1,3}} {0}, 50\d.\d{{1,3}} {0}, 70\d.\d{{1,3}} {0}, 90\d.\d{{1,3}} {0}";
+    private static String secondLineContentFormat = @"10\d.\d{{1,3}} {0}, 30\d.\d{{1,3}} {0}, 50\d.\d{{1,3}} {0}, 70\d.\d{{1,3}} {0}, 90\d.\d{{1,3}} {0}";
     /// <summary>
     /// The ring starts and ends at "10 10", so it is closed, with the corners taken
     /// counter-clockwise. Each optional group adds an extra vertex between two corners.
@@ -227,7 +227,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
     /// A second ring shifted by 100 in both axes, so the two polygons of a multi-polygon do not
     /// overlap.
     /// </summary>
-    private static String polygonContent2 = @"100 100, (12\d.\d{1,2} 11\d.\d{1,2},)? 14\d.\d{1,2} 11\d.\d{1,2}, (15\d.\d{1,2} 13\d.\d{1,2},)? 15\d.\d{1,2} 15\d.\d{1,2}, (13\d.\d{1,2} 15\d.\d{1,2},)? 11\d.\d{1,3} 15\d.\d{1,2}, 100 100";
+    private static String secondPolygonContent = @"100 100, (12\d.\d{1,2} 11\d.\d{1,2},)? 14\d.\d{1,2} 11\d.\d{1,2}, (15\d.\d{1,2} 13\d.\d{1,2},)? 15\d.\d{1,2} 15\d.\d{1,2}, (13\d.\d{1,2} 15\d.\d{1,2},)? 11\d.\d{1,3} 15\d.\d{1,2}, 100 100";
 
     public MySqlGeometryRegularExpressionGeneratorOptions() { }
     public MySqlGeometryRegularExpressionGeneratorOptions(DgColumn column, DgSettings settings) : base(column, settings) { }
@@ -322,7 +322,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
       builder.Append(@"MULTILINESTRING\(\(");
       builder.AppendFormat(lineContentFormat, unsignedDoubleDefaultRegexp);
       builder.Append(@"\),\(");
-      builder.AppendFormat(lineContentFormat2, unsignedDoubleDefaultRegexp);
+      builder.AppendFormat(secondLineContentFormat, unsignedDoubleDefaultRegexp);
       builder.Append(@"\)\)");
       return builder.ToString();
     }
@@ -333,7 +333,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
       builder.Append(@"MULTIPOLYGON\(\(\(");
       builder.Append(polygonContent);
       builder.Append(@"\)\),\(\(");
-      builder.Append(polygonContent2);
+      builder.Append(secondPolygonContent);
       builder.Append(@"\)\)\)");
       return builder.ToString();
     }
